@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DeactivateOnAndroid : MonoBehaviour {
+
+	void Awake () {
+		#if (!UNITY_IOS)
+		gameObject.SetActive (false);
+		#endif
+	}
+}
