@@ -63,6 +63,7 @@ public class AdManager : MonoBehaviour
     {
 		if (AdManager.allowAds && Application.internetReachability != NetworkReachability.NotReachable)
 		{
+			IronSource.Agent.showInterstitial();
 		}
     }
 

@@ -96,6 +96,12 @@ public class GameManager : MonoBehaviour {
 				this.SetupLevel();
 
 				StatTracker.saveValue("CurrentScore", (level-1).ToString());
+				// each goal earns match coins, unless coin collecting is switched off
+				if (PersistedData.GetData("CoinMode") != "False") {
+					coinAmount += coinValue;
+					coins.text = coinAmount.ToString();
+					StatTracker.saveValue("MatchCoins", coinAmount.ToString());
+				}
 				if(highScore.text !="0"){
 					score.text = (level-1).ToString()+" ("+highScore.text+")";
 				}

@@ -110,6 +110,7 @@ public class Goalie : Character {
 			else{
 				slidingTarget = new Vector2(maxSlidingPosition, pos.y);
 			}
+			this.startMoving();
 		}
 
 		this.transform.position = pos;

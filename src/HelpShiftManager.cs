@@ -15,9 +15,11 @@ public class HelpShiftManager : MonoBehaviour {
 
     public void loadFAQ()
     {
+        Helpshift.HelpshiftSdk.ShowFAQs();
     }
 
     public void loadContactForm()
     {
+        Helpshift.HelpshiftSdk.ShowConversation();
     }
 }

@@ -6,7 +6,6 @@
  * any order of access works.
  */
 using UnityEngine;
-using Stores ;
 
 namespace striker
 {

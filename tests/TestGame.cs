@@ -1,0 +1,40 @@
+// Starts the game afresh for each test: a new data folder, the engine emptied, the host's scenes loaded.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class TestGame : IDisposable {
+	protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+	protected TestGame() {
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		Engine.Reset();
+		UnityEngine.Random.InitState(1);
+		Host.Start();
+	}
+
+	/** Ends the game and starts it again on the same saved data, as a second start of the program. */
+	protected void Restart() {
+		Engine.Broadcast("OnApplicationQuit");
+		Engine.Reset();
+		Host.Start();
+	}
+
+	protected static void Run(params string[] commands) { foreach (string c in commands) Host.Run(c); }
+	protected static GameObject Find(string path) { return GameObject.Find(path); }
+	protected static T Only<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType<T>().Single(); }
+	protected static string Saved(string key) { return PersistedData.GetData(key); }
+	protected static string TextOf(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
+
+	public void Dispose() {
+		Assert.Empty(Engine.exceptions);
+		Engine.Reset();
+		try { Directory.Delete(dataPath, true); } catch (IOException) { }
+	}
+}
