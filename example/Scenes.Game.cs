@@ -11,7 +11,7 @@ public static partial class Scenes {
 	/** The tutorial: three steps on the pitch (straight shot, curved shot, time meter), then the intro to the match. */
 	public static void Tutorial() {
 		LayerMask.AddLayer("Characters");
-		Transform world = Build.Obj("Tutorial").transform;
+		Transform world = Build.Obj("Tutorial", null).transform;
 		GameObject goal = Pitch(world);
 		GameObject particle = GoalParticle(world);
 		GameObject ball = Ball(world, out _);
@@ -60,10 +60,9 @@ public static partial class Scenes {
 	/** The match: the "Game Scene" object (input) holding the ball and the GameManager, its HUD, the pitch and the players. */
 	public static void GameScene() {
 		LayerMask.AddLayer("Characters");
-		GameObject scene = Build.Obj("Game Scene");
+		GameObject scene = Build.Obj("Game Scene", null);
 		InputController input = scene.Add<InputController>();
-		TrailRenderer trail;
-		GameObject ball = Ball(scene.transform, out trail);
+		GameObject ball = Ball(scene.transform, out TrailRenderer trail);
 		Art("BallShadow", scene.transform, 0, -3);
 		input.ac = HeightCurve();
 		input.kickSound = Build.Clip("Kick");
@@ -73,7 +72,7 @@ public static partial class Scenes {
 		// the HUD: score, best, the 5-second timer bar (GameTimer before GameManager, so its Start runs first), coins, combo pips
 		Goal goal = null;
 		Transform hud = Build.UI("Game HUD", scene.transform, typeof(Canvas)).transform;
-		Text score = Build.Text("Score", hud).gameObject.At(0, 580).Get<Text>();
+		Build.Text("Score", hud).gameObject.At(0, 580);
 		Text highScore = Build.Text("HighScore", hud).gameObject.At(0, 540).Get<Text>();
 		GameObject remaining = Build.Image("Remaining Time", hud).gameObject.At(0, 500);
 		remaining.Add<GameTimer>();
@@ -97,7 +96,7 @@ public static partial class Scenes {
 		gm.comboHolder = comboHolder; gm.comboPips = pips; gm.ballTrail = trail; gm.screenFlash = flash; gm.bestScore = best; gm.scoreButton = scoreButton;
 
 		// the pitch and its goal
-		Transform pitch = Build.Obj("Pitch").transform;
+		Transform pitch = Build.Obj("Pitch", null).transform;
 		goal = Pitch(pitch).Add<Goal>();
 		goal.goalParticle = GoalParticle(pitch);
 		goal.goalSound = Build.Clip("Goal"); goal.netSound = Build.Clip("Net");

@@ -96,8 +96,8 @@ public static partial class Scenes {
 		tb.costHolder = ui("Cost", teamButton.transform, 0, -80);
 		tb.coinCost = txt("L_PlayerCoinCost", tb.costHolder.transform);
 		tb.playerName = txt("L_Name", teamButton.transform, "", 0, 80).gameObject;
-		tb.selectText = txt("L_Select", teamButton.transform, "SELECT", 0, -80).gameObject;
-		tb.selectedText = txt("L_Selected", teamButton.transform, "SELECTED", 0, -80).gameObject;
+		tb.selectText = txt("L_Select", teamButton.transform, "SELECT", 0, -80).gameObject.Off();
+		tb.selectedText = txt("L_Selected", teamButton.transform, "SELECTED", 0, -80).gameObject.Off();
 		tb.strikerSelectedSound = clip("Striker Selected");
 		tb.purchaseStrikerSound = clip("Purchase Striker");
 		Engine.MakeAsset(teamButton);
@@ -159,7 +159,7 @@ public static partial class Scenes {
 			ToggleSprite ico = null;
 			if (sprite) {
 				ico = t.gameObject.Add<ToggleSprite>();
-				ico.sprite = t.Get<Image>();
+				ico.sprite = t.GetComponent<Image>();
 				ico.on = Build.Sprite(name + " On");
 				ico.off = Build.Sprite(name + " Off");
 				ico.soundOn = key;
@@ -224,6 +224,7 @@ public static partial class Scenes {
 		var slider = content.Add<SliderSelect>();
 		slider.isStriker = true;
 		slider.txt = txt("L_TeamName", teams, "", 0, -250);
+		snap.onPageChanged.AddListener(slider.selectItem);
 		GameObject unlockPanel = ui("UnlockTeamsPanel", teams, 0, -400);
 		ts.unlockTeamsPanel = unlockPanel;
 		ts.unlockButton = btn("UnlockAllTeams", unlockPanel.transform, iap.BuyTeamUnlock);
@@ -254,7 +255,7 @@ public static partial class Scenes {
 		freeCoins.timeBetweenFreeCoins = 6;
 		freeCoins.watchVideoBtn = ad.coinWatchBtn;
 		shopPage.tbfc = freeCoins;
-		void openShop() { menu.PlaySelectSound(); shop.SetActive(true); }
+		void openShop() { menu.PlaySelectSound(); shop.SetActive(true); slider.ShowSelected(); }
 
 		// Expandable menu items (they slide up out of the More button)
 		string[] itemNames = { "OptionsButton", "StatsButton", "ShopButton" };

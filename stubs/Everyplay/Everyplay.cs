@@ -8,15 +8,14 @@ public static class Everyplay
 {
 	public delegate void ReadyForRecordingDelegate(bool enabled);
 
-	static ReadyForRecordingDelegate s_ReadyForRecording;
 	static bool s_Recording, s_Paused, s_HasRecording;
 	static Dictionary<string, object> s_Metadata = new Dictionary<string, object>();
 
 	/** The plugin is ready as soon as anyone listens, so each new listener hears it at once */
 	public static event ReadyForRecordingDelegate ReadyForRecording
 	{
-		add { s_ReadyForRecording += value; value(true); }
-		remove { s_ReadyForRecording -= value; }
+		add { value(true); }
+		remove { }
 	}
 
 	public static bool IsSupported() { return true; }

@@ -91,16 +91,16 @@ namespace UnityEngine {
 		internal static void ActivationChanged(GameObject go, bool active) {
 			if (go.isAsset) return;
 			if (loading > 0) { if (active) foreach (Component c in go.GetComponentsInChildren<Component>(true)) if (!pendingAwake.Contains(c)) pendingAwake.Add(c); return; }
-			Walk(go.transform, active);
+			Walk(go.transform, active, true);
 		}
-		static void Walk(Transform t, bool active) {
-			if (t.gameObject.activeSelfFlag == false) return;
+		static void Walk(Transform t, bool active, bool root) {
+			if (!root && !t.gameObject.activeSelfFlag) return;
 			foreach (Component c in t.gameObject.components.ToList()) {
 				if (c.destroyed || !(c is Behaviour b)) continue;
 				if (active) Wake(b);
 				else { Sleep(b); StopCoroutines(b as MonoBehaviour, r => true); }
 			}
-			foreach (Transform child in t.children.ToList()) Walk(child, active);
+			foreach (Transform child in t.children.ToList()) Walk(child, active, false);
 		}
 		internal static void EnabledChanged(Behaviour b) {
 			if (b.enabledFlag) { if (b.awoken && b.gameObject.activeInHierarchy) Wake(b); }
@@ -115,7 +115,7 @@ namespace UnityEngine {
 			if (obj.destroyed) return;
 			if (obj is GameObject go) {
 				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
-				foreach (Component c in go.components.ToList()) DestroyNow(c);
+				foreach (Component c in go.components.ToList()) if (!(c is Transform)) DestroyNow(c);
 				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 				go.destroyed = true;
 				objects.Remove(go);

@@ -210,6 +210,7 @@ namespace UnityEngine {
 
 		static object Map(object v, Dictionary<Object, Object> map) {
 			if (v is Object o) return map.TryGetValue(o, out Object m) ? m : v;
+			if (v is Events.UnityEventBase ev) return ev.Copy();
 			if (v is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType())) {
 				Array copy = (Array)a.Clone();
 				for (int i = 0; i < copy.Length; i++) copy.SetValue(Map(copy.GetValue(i), map), i);

@@ -6,15 +6,19 @@ using System.Collections.Generic;
 namespace UnityEngine.Events {
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
-	public class UnityEvent {
-		readonly List<UnityAction> listeners = new List<UnityAction>();
+	/** Instantiate gives each copy its own event with the listeners set in the scene. */
+	public abstract class UnityEventBase { internal abstract UnityEventBase Copy(); }
+	public class UnityEvent : UnityEventBase {
+		List<UnityAction> listeners = new List<UnityAction>();
+		internal override UnityEventBase Copy() { var e = (UnityEvent)MemberwiseClone(); e.listeners = new List<UnityAction>(listeners); return e; }
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) Engine.Guard(() => a()); }
 	}
-	public class UnityEvent<T0> {
-		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+	public class UnityEvent<T0> : UnityEventBase {
+		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+		internal override UnityEventBase Copy() { var e = (UnityEvent<T0>)MemberwiseClone(); e.listeners = new List<UnityAction<T0>>(listeners); return e; }
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
