@@ -1,7 +1,7 @@
 // The play scenes, built in code as the engine's scene files would hold them: the tutorial, the match
-// ("Game Scene") and the offline advert. Both pitches share one layout (see /work/notes/scene-contract.md):
-// the goal mouth lies between posts at x = ±1.2 on the goal line y = 2.6, the striker starts at (0, -3),
-// so an upward drag such as `drag 0,-3 0,-1 0,1` kicks the ball straight into the goal.
+// ("Game Scene") and the offline advert. Both pitches share one layout: the goal mouth lies between posts at
+// x = ±1.2 on the goal line y = 2.6 and the striker starts at (0, -3), so an upward drag such as
+// `drag 0,-3 0,-1 0,1` kicks the ball straight into the goal.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -15,6 +15,12 @@ public abstract class TestGame : IDisposable {
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
 		Environment.SetEnvironmentVariable("http_proxy", null);
 		Engine.Reset();
+		IronSource.testAdAvailable = false;
+		UnityEngine.Purchasing.UnityPurchasing.testPurchasesPaid = false;
+		Social.reportedScores.Clear();
+		Social.reportedProgress.Clear();
+		UnityEngine.Analytics.Analytics.events.Clear();
+		Firebase.Messaging.FirebaseMessaging.subscribedTopics.Clear();
 		UnityEngine.Random.InitState(1);
 		Host.Start();
 	}
