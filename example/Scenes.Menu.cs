@@ -176,6 +176,7 @@ public static partial class Scenes {
 		setting("NotificationsToggle", "AllowNotifications", true, false, 200);
 		setting("RecordingToggle", "RecordGameplay", true, false, 100);
 		menu.CoinToggle = setting("CoinModeToggle", "CoinMode", false, false, 0, menu.EnableCoinMode);
+		menu.DoublerToggle = setting("DoublerToggle", "Doubler", false, false, -475, menu.EnableDoubler);
 		GameObject rate = btn("Rate", options.transform, null, 0, -100);
 		openWebpage rateLink2 = web(rate, "rate");
 		on(rate, () => { rateLink2.Clicked(); share.RateGame(); });
@@ -193,9 +194,10 @@ public static partial class Scenes {
 		for (int i = 0; i < shown.Length; i++) {
 			string name = stats[i].name;
 			var mask = ui("Row_" + name, statsScreen.transform, 0, 500 - 50 * i).Add<RectMask2D>();
-			mask.rectTransform.sizeDelta = new Vector2(600, 40);
+			mask.rectTransform.sizeDelta = new Vector2(400, 40);
 			stats[i].text = txt(name, mask.transform, "", 200);
-			var scroll = txt("L_" + name, mask.transform, Regex.Replace(name, "(?<=.)([A-Z])", " $1").ToUpper(), -100).gameObject.Add<ScrollOverflow>();
+			var scroll = txt("L_" + name, mask.transform, Regex.Replace(name, "(?<=.)([A-Z])", " $1").ToUpper()).gameObject.Add<ScrollOverflow>();
+			stats[i].text.fontSize = scroll.GetComponent<Text>().fontSize = 40;
 			scroll.mask = mask;
 			scroll.value = stats[i].text;
 		}
@@ -217,6 +219,7 @@ public static partial class Scenes {
 		var maskBox = ui("Mask", teams).Add<RectMask2D>();
 		ts.maskingBox = maskBox.rectTransform;
 		GameObject carousel = ui("Carousel", maskBox.transform);
+		carousel.Get<RectTransform>().sizeDelta = new Vector2(720, 300);
 		var snap = carousel.Add<HorizontalScrollSnap>();
 		GameObject content = ui("TeamContent", carousel.transform);
 		ts.teamContent = ts.strikerContent = content.transform;
@@ -345,7 +348,7 @@ public static partial class Scenes {
 		over.replayButton = btn("Replay", gameOver.transform, replay.ShareRecording, 200, -450);
 		btn("Share", gameOver.transform, share.shareScore, -200, -450);
 		btn("Retry", gameOver.transform, () => { countdown.Retry(); holder.SetActive(false); }, 0, -250);
-		btn("GameOverHome", gameOver.transform, () => { levels.UnloadScene(); ReplayManager.StopRecording(); gameOver.SetActive(false); showMenu(); }, 0, -350);
+		btn("GameOverHome", gameOver.transform, () => { levels.UnloadScene(); ReplayManager.StopRecording(); gameOver.SetActive(false); showMenu(); ad.ShowAd(); }, 0, -350);
 		var confetti = ui("Confetti", gameOver.transform, 0, 250).Add<ParticleColours>();
 		confetti.particle1 = Build.Obj("Particles1", confetti.transform, typeof(ParticleSystem)).Get<ParticleSystem>();
 		confetti.particle2 = Build.Obj("Particles2", confetti.transform, typeof(ParticleSystem)).Get<ParticleSystem>();

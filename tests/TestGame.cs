@@ -22,6 +22,7 @@ public abstract class TestGame : IDisposable {
 		UnityEngine.Analytics.Analytics.events.Clear();
 		Firebase.Messaging.FirebaseMessaging.subscribedTopics.Clear();
 		UnityEngine.Random.InitState(1);
+		FreshStatics();
 		Host.Start();
 	}
 
@@ -29,6 +30,7 @@ public abstract class TestGame : IDisposable {
 	protected void Restart() {
 		Engine.Broadcast("OnApplicationQuit");
 		Engine.Reset();
+		FreshStatics();
 		Host.Start();
 	}
 
@@ -42,5 +44,10 @@ public abstract class TestGame : IDisposable {
 		Assert.Empty(Engine.exceptions);
 		Engine.Reset();
 		try { Directory.Delete(dataPath, true); } catch (IOException) { }
+	}
+
+	/** A new start of the program has fresh statics: IAPManager lets go of the store it kept in a static, so it sets up anew. */
+	protected static void FreshStatics() {
+		typeof(IAPManager).GetField("m_StoreController", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 	}
 }

@@ -1,7 +1,7 @@
 // Stand-in for the UI Extensions library's HorizontalScrollSnap: one page per child of its content (the
-// ScrollRect's content, or else its first child), eases the content to _lerp_target while _lerp, and when
-// the content has been swiped and comes to rest it snaps to the nearest page and tells onPageChanged
-// the new page index if the page changed.
+// ScrollRect's content, or else its first child), eases the content to _lerp_target while _lerp; a press
+// inside its rectangle drags the content sideways with the pointer (a swipe), and when the content comes
+// to rest it snaps to the nearest page and tells onPageChanged the new page index if the page changed.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -23,6 +23,8 @@ namespace UnityEngine.UI.Extensions
 
 		List<Vector3> m_Positions = new List<Vector3>();
 		Vector3 m_LastPosition;
+		bool m_Dragging;
+		float m_PressX, m_StartX;
 
 		Transform content
 		{
@@ -57,7 +59,22 @@ namespace UnityEngine.UI.Extensions
 			if (c == null || _positions.Count == 0)
 				return;
 
-			if (_lerp)
+			Camera cam = Camera.main;
+			Vector3 pointer = cam != null ? transform.InverseTransformPoint(cam.ScreenToWorldPoint(Input.mousePosition)) : Vector3.zero;
+			if (cam != null && Input.GetMouseButtonDown(0) && ((RectTransform)transform).rect.Contains(pointer))
+			{
+				m_Dragging = true;
+				_lerp = false;
+				m_PressX = pointer.x;
+				m_StartX = c.localPosition.x;
+			}
+			if (m_Dragging)
+			{
+				m_Dragging = Input.GetMouseButton(0);
+				if (m_Dragging)
+					c.localPosition = new Vector3(m_StartX + pointer.x - m_PressX, c.localPosition.y, c.localPosition.z);
+			}
+			else if (_lerp)
 			{
 				c.localPosition = Vector3.Lerp(c.localPosition, _lerp_target, transitionSpeed * Time.deltaTime);
 				if (Vector3.Distance(c.localPosition, _lerp_target) < 0.1f)
