@@ -177,6 +177,7 @@ public static partial class Scenes {
 		setting("RecordingToggle", "RecordGameplay", true, false, 100);
 		menu.CoinToggle = setting("CoinModeToggle", "CoinMode", false, false, 0, menu.EnableCoinMode);
 		menu.DoublerToggle = setting("DoublerToggle", "Doubler", false, false, -475, menu.EnableDoubler);
+		menu.DoublerToggle.interactable = PersistedData.GetData("Doubler") == "True"; // the Doubler is bought, never switched on for free
 		GameObject rate = btn("Rate", options.transform, null, 0, -100);
 		openWebpage rateLink2 = web(rate, "rate");
 		on(rate, () => { rateLink2.Clicked(); share.RateGame(); });

@@ -289,8 +289,8 @@ public class MenuTests : TestGame {
 		Assert.DoesNotContain("Promotion", Firebase.Messaging.FirebaseMessaging.subscribedTopics);
 		Assert.Equal(-30, Find("Canvas/Options/NotificationsToggle/Knob").transform.localPosition.x);
 		string[] keys = { "MusicMuted", "SfxMuted", "AllowNotifications", "RecordGameplay", "CoinMode", "Doubler" };
-		Assert.Equal(new[] { "False", "False", "false", "true", "False", "True" }, keys.Select(Saved));
-		Assert.True(Shown("Canvas/CoinHolder/Doubler"));
+		Assert.Equal(new[] { "False", "False", "false", "true", "False", "False" }, keys.Select(Saved));
+		Assert.False(Shown("Canvas/CoinHolder/Doubler"));
 		Run("tap CoinModeToggle");
 		Assert.Equal("True", Saved("CoinMode"));
 		Restart();
