@@ -21,7 +21,6 @@ public class GameplayTests : TestGame {
 	static GameObject Ball { get { return Find("Game Scene").transform.Find("Ball").gameObject; } }
 	static int Defenders { get { return Find("DefenderManager").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf); } }
 	static int Pips { get { return Gm.comboPips.Count(p => p.enabled); } }
-	static bool Shown(string path) { return Find(path) != null; }
 	static bool Reported(string id) { return Social.reportedProgress.ContainsKey(id); }
 	static string F(float f) { return f.ToString(CultureInfo.InvariantCulture); }
 	static string P(Vector2 v) { return F(v.x) + "," + F(v.y); }
@@ -34,13 +33,6 @@ public class GameplayTests : TestGame {
 		Run("drag " + P(s) + " " + P(s + d * .3f) + " " + P(s + d * .6f));
 	}
 	static void Miss() { Vector2 s = Find("Striker").transform.position; Shoot(s.x + 4, s.y + 1); Wait(1.5f); }
-	static string Heard(Action play) {
-		TextWriter was = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { play(); } finally { Console.SetOut(was); }
-		return log.ToString();
-	}
 
 	[Fact] // job 1
 	public void UpwardDragKicksTheBallAlongTheDrawnCurveAndCountsTheKick() {
@@ -100,12 +92,12 @@ public class GameplayTests : TestGame {
 		Goals(4);
 		Assert.Equal(4, Pips);
 		Assert.False(Gm.superCoin);
-		Assert.Contains("[sound] ComboStart", Heard(() => Run("tap ScoreButton", "wait 0.2")));
+		Assert.Contains("[sound] ComboStart", Printed(() => Run("tap ScoreButton", "wait 0.2")));
 		Assert.True(Gm.superCoin);
 		Assert.All(Gm.comboPips, p => Assert.True(p.enabled && p.color == Gold));
 		Assert.Equal((Color)new Color32(250, 203, 88, 100), Gm.ballTrail.startColor);
 		Assert.True(Find("ScreenFlash").GetComponent<Image>().color.a > .3f);
-		Assert.Contains("[sound] ComboLost", Heard(Miss));
+		Assert.Contains("[sound] ComboLost", Printed(Miss));
 		Assert.False(Gm.superCoin);
 		Assert.All(Gm.comboPips, p => Assert.True(!p.enabled && p.color == Red));
 	}
@@ -360,7 +352,7 @@ public class GameplayTests : TestGame {
 		Goals(2);
 		Assert.Equal("2 (2)", TextOf("Score"));
 		Assert.False(Shown(Best));
-		Assert.Contains("[sound] BestTabRing", Heard(() => Goals(1)));
+		Assert.Contains("[sound] BestTabRing", Printed(() => Goals(1)));
 		Assert.Equal("3 (2)", TextOf("Score"));
 		Assert.True(Shown(Best));
 		ToTimeUp();

@@ -15,14 +15,6 @@ public class MenuTests : TestGame {
 
 	static void Save(string key, string value) { PersistedData.SetData(key, value); }
 	static void SaveAll(string pairs) { foreach (string p in pairs.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) Save(p.Split('=')[0], p.Split('=')[1]); }
-	static bool Shown(string path) { return Find(path.TrimEnd('/')) != null; }
-	static string Out(params string[] commands) {
-		TextWriter was = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { Run(commands); } finally { Console.SetOut(was); }
-		return log.ToString();
-	}
 	static void Open(string item) { Run("tap MoreButton", "wait 1", "tap " + item, "wait 1.5"); }
 	static void Swipe(int pages) { Run("drag 0,0 " + (-1.5625f * pages).ToString(CultureInfo.InvariantCulture) + ",0", "wait 1.5"); }
 	static void WaitFor(string path) { for (int i = 0; i < 80 && !Shown(path); i++) Run("wait 0.25"); Assert.True(Shown(path), path); }
@@ -193,15 +185,15 @@ public class MenuTests : TestGame {
 	public void EveryPurchaseAsksTheStoreWhichAnswersUnpaid() {
 		Run("tap L_ShopButton");
 		Assert.Equal("$0.99", TextOf(Teams + "UnlockTeamsPanel/UnlockAllTeams/L_Price"));
-		string log = Out("tap UnlockAllTeams", "tap CoinsTab");
+		string log = Printed("tap UnlockAllTeams", "tap CoinsTab");
 		foreach (string buy in Buys) {
 			Assert.Equal("$0.99", TextOf(Coins + buy + "/L_Price"));
-			log += Out("tap " + buy);
+			log += Printed("tap " + buy);
 		}
 		Assert.Equal(6, Regex.Matches(log, "Purchase Fail").Count);
 		Assert.False(Shown("Canvas/Spinner"));
 		Assert.Equal(new[] { "0", "False", "false" }, new[] { Saved("CurrentCoins"), Saved("Doubler"), Saved("ALL_UNLOCKED") });
-		Assert.DoesNotContain("Purchase Fail", Out("tap RestorePurchases"));
+		Assert.DoesNotContain("Purchase Fail", Printed("tap RestorePurchases"));
 		Assert.False(Shown("Canvas/Spinner"));
 		Run("tap ShopBack");
 		Match();
@@ -215,7 +207,7 @@ public class MenuTests : TestGame {
 	public void PaidPurchasesTakeEffect() {
 		UnityEngine.Purchasing.UnityPurchasing.testPurchasesPaid = true;
 		Run("tap L_ShopButton");
-		Assert.Contains("Purchase Success", Out("tap UnlockAllTeams"));
+		Assert.Contains("Purchase Success", Printed("tap UnlockAllTeams"));
 		Assert.Equal(new[] { "true", new string('1', 93) }, new[] { Saved("ALL_UNLOCKED"), Saved("TeamsUnlocked") });
 		Assert.False(Shown(Teams + "UnlockTeamsPanel"));
 		Assert.True(TeamSelect.staticStrikers.All(t => !t.locked));
@@ -284,7 +276,7 @@ public class MenuTests : TestGame {
 		Run("tap MusicToggle");
 		Assert.False(SoundManager.instance.musicSource.isPlaying);
 		Assert.Equal("MusicToggle Off", Find("Canvas/Options/MusicToggle").GetComponent<Image>().sprite.texture.name);
-		Assert.DoesNotContain("[sound]", Out("tap SoundToggle", "tap OptionsBack", "tap OptionsButton"));
+		Assert.DoesNotContain("[sound]", Printed("tap SoundToggle", "tap OptionsBack", "tap OptionsButton"));
 		Run("tap NotificationsToggle", "tap RecordingToggle", "tap CoinModeToggle", "tap DoublerToggle");
 		Assert.DoesNotContain("Promotion", Firebase.Messaging.FirebaseMessaging.subscribedTopics);
 		Assert.Equal(-30, Find("Canvas/Options/NotificationsToggle/Knob").transform.localPosition.x);
@@ -312,11 +304,11 @@ public class MenuTests : TestGame {
 		WaitFor("Game Scene");
 		Run("wait 0.5", "drag 0,-3 0,-1 0,1");
 		WaitFor("Canvas/Game Over");
-		Assert.Contains("Share: I scored 1 Goals in #TinyStriker!!!", Out("tap Share"));
+		Assert.Contains("Share: I scored 1 Goals in #TinyStriker!!!", Printed("tap Share"));
 		Assert.Equal(100, Social.reportedProgress[GPGSIds.achievement_bragging_rights]);
 		Run("tap GameOverHome");
 		Open("OptionsButton");
-		Assert.Contains("[open] https://apps.example/android/rate", Out("tap Rate"));
+		Assert.Contains("[open] https://apps.example/android/rate", Printed("tap Rate"));
 		Assert.Equal(100, Social.reportedProgress[GPGSIds.achievement_thank_you]);
 	}
 
@@ -328,7 +320,7 @@ public class MenuTests : TestGame {
 		Assert.False(Shown("Canvas/Options/ClearAchievements"));
 		// on iOS, where DeactivateOnAndroid leaves the button
 		((Component)Resources.FindObjectsOfTypeAll(typeof(ClearAchievements))[0]).gameObject.SetActive(true);
-		Assert.Contains("[sound] Success", Out("tap ClearAchievements"));
+		Assert.Contains("[sound] Success", Printed("tap ClearAchievements"));
 		Assert.Empty(Social.reportedProgress);
 		Assert.False(PersistedData.HasKey("HighScore") || PersistedData.HasKey("MenuCount"));
 		Restart();

@@ -74,13 +74,6 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 	}
 	static void WaitTo(float time) { Run("wait " + (time - Time.time).ToString(CultureInfo.InvariantCulture)); }
 
-	static string Printed(params string[] commands) {
-		var writer = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(writer);
-		try { Run(commands); } finally { Console.SetOut(console); }
-		return writer.ToString();
-	}
 
 	static void ToMatch() { Run("tap Play", "wait 2", "drag 0,-3 0,-1 0,1", "wait 3", "drag 0,-3 -1,-1.8 1,0", "wait 3", "tap I'm ready", "wait 5"); }
 	static void ToGameOver() { Run("drag 0,-3 0,-1 0,1", "wait 10", "tap NoThanks", "wait 1"); }

@@ -39,6 +39,16 @@ public abstract class TestGame : IDisposable {
 	protected static T Only<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType<T>().Single(); }
 	protected static string Saved(string key) { return PersistedData.GetData(key); }
 	protected static string TextOf(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
+	protected static bool Shown(string path) { return Find(path.TrimEnd('/')) != null; }
+	/** What the game and its stand-ins print while it plays. */
+	protected static string Printed(Action play) {
+		TextWriter was = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try { play(); } finally { Console.SetOut(was); }
+		return log.ToString();
+	}
+	protected static string Printed(params string[] commands) { return Printed(() => Run(commands)); }
 
 	public void Dispose() {
 		Assert.Empty(Engine.exceptions);
