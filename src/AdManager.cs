@@ -63,6 +63,7 @@ public class AdManager : MonoBehaviour
     {
 		if (AdManager.allowAds && Application.internetReachability != NetworkReachability.NotReachable)
 		{
+			callLocation = "Interstitial";
 			IronSource.Agent.showInterstitial();
 		}
     }
@@ -76,6 +77,7 @@ public class AdManager : MonoBehaviour
     public void ShowRewardedAd(string locationCalledFrom)
     {
 		callLocation = locationCalledFrom;
+        timesButtonPressed = 0;
         success = false;
         closed = false;
         if (IronSource.Agent.isRewardedVideoAvailable())

@@ -3,8 +3,9 @@
  * appears. Each enable shows the saved score, best and match coins. Beat then ticks the number
  * down once a second while Update pulses the text's scale along a curve. The GameManager's
  * canPlayOn counter limits how often the offer appears; once it is spent, or the count reaches
- * zero, LoadGameOver swaps to the game-over screen. PlayOn, Retry, StopTimer and ResetTimer cancel
- * or restart the pending Invoke calls so no stale tick fires later.
+ * zero, LoadGameOver swaps to the game-over screen. PlayOn, Retry, StopTimer, ResetTimer and
+ * LoadGameOver itself (when No Thanks comes first) cancel or restart the pending Invoke calls so
+ * no stale tick fires later.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -126,6 +127,7 @@ public class CountdownTimer : MonoBehaviour
 
     public void LoadGameOver()
     {
+        CancelInvoke("LoadGameOver");
         countDownFinished = true;
         SoundManager.instance.PlaySingle(timeUpSound);
         SoundManager.instance.PlaySingle(gameOverWhistleSound);
@@ -147,7 +149,7 @@ public class CountdownTimer : MonoBehaviour
         gameManager.StartTimer();
         GameOverScreen.SetActive(false);
         gameObject.SetActive(false);
-        gameManager.resetDifficulty();
+        gameManager.ResetLevel();
         // Clears the match coins in the running game and in saved data, so the new attempt starts
         // from zero.
         gameManager.coinAmount = 0f;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /**
- * A defender on the pitch; records when the ball runs into it.
+ * A defender on the pitch; records when the ball runs into it, and counts
+ * each hit in the saved DefendersHit stat.
  */
 public class Defender : MonoBehaviour {
 	/** Whether any defender has touched the ball during the current kick */
@@ -13,6 +14,7 @@ public class Defender : MonoBehaviour {
 		if (col.transform.tag == "Ball") {
 			hit = true;
 			totalHits++;
+			StatTracker.incrementValue("DefendersHit");
 		}
 	}
 }

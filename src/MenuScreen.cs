@@ -203,8 +203,8 @@ public class MenuScreen : MonoBehaviour
     }
 	
 	public void EnableCoinMode() {
-		// CoinCollectModeEnabled starts true, so the first call saves False and each later call
-		// flips the saved value.
+		// Coin mode is on unless the saved CoinMode is "False"; each call saves the other value.
+		CoinCollectModeEnabled = PersistedData.GetData ("CoinMode") != "False";
 		if (CoinCollectModeEnabled) {            
 			StatTracker.saveValue ("CoinMode", "False");
 		} else {    

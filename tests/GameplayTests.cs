@@ -170,14 +170,19 @@ public class GameplayTests : TestGame {
 		Assert.InRange(float.Parse(Saved("LongestGame"), CultureInfo.InvariantCulture), 5, 6);
 		Assert.Equal(Saved("LongestGame"), Saved("TotalTimePlayed"));
 		Assert.True(Reported(GPGSIds.achievement_dedicated_striker));
+		Run("tap DoubleCoins", "wait 10.1", "tap ContinueBtn");
+		Assert.Equal("10", Saved("CurrentCoins"));
 		Run("tap Retry");
 		Assert.False(Shown(Over));
 		Assert.Equal(1, Gm.Level);
 		Assert.Equal("0 (1)", TextOf("Score"));
 		Assert.Equal("0", TextOf("Coins"));
 		Assert.Equal("0", Saved("MatchCoins"));
+		Goals(1);
 		ToTimeUp();
-		Run("tap NoThanks", "tap GameOverHome");
+		Run("tap NoThanks", "tap DoubleCoins", "wait 10.1", "tap ContinueBtn");
+		Assert.Equal(new[] { "20", "2" }, new[] { Saved("CurrentCoins"), Saved("GamesPlayed") });
+		Run("tap GameOverHome");
 		Assert.False(Shown("Game Scene"));
 		Assert.True(Shown("Canvas/Main Menu"));
 	}
@@ -283,7 +288,7 @@ public class GameplayTests : TestGame {
 		Shoot(.165f, .95f);
 		Wait(1.5f);
 		Assert.Equal(8, Gm.Level);
-		Assert.Equal(new[] { "7", "6", "1" }, new[] { Saved("TotalGoals"), Saved("PercentClean"), Saved("PercentDeflected") });
+		Assert.Equal(new[] { "7", "6", "1", "2" }, new[] { Saved("TotalGoals"), Saved("PercentClean"), Saved("PercentDeflected"), Saved("DefendersHit") });
 		Assert.True(Reported(GPGSIds.achievement_assist));
 		Assert.True(Reported(GPGSIds.achievement_cant_touch_this));
 	}
@@ -298,11 +303,12 @@ public class GameplayTests : TestGame {
 		Match();
 		ToTimeUp();
 		PersistedData.SetData("CurrentScore", score.ToString());
-		Run("tap NoThanks");
+		string printed = Printed("tap NoThanks");
 		Assert.Equal(text, TextOf(Over + "/L_PointsFromNext"));
 		Assert.Equal(medal == null, Shown(Over + "/L_NoMedal"));
 		foreach (string tier in new[] { "BronzeMedals", "SilverMedals", "GoldMedals", "PlatinumMedals" }) Assert.Equal(tier == medal ? "1" : "0", Saved(tier));
 		Assert.Equal(achievement == null ? new string[0] : new[] { achievement }, Social.reportedProgress.Keys.Where(k => k.EndsWith("_MEDALIST")));
+		if (achievement != null) Assert.Contains("Social: achievement " + achievement + " at 100", printed);
 	}
 
 	[Fact] // two offers a match, the free one only first; a new match offers again

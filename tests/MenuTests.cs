@@ -283,8 +283,6 @@ public class MenuTests : TestGame {
 		string[] keys = { "MusicMuted", "SfxMuted", "AllowNotifications", "RecordGameplay", "CoinMode", "Doubler" };
 		Assert.Equal(new[] { "False", "False", "false", "true", "False", "False" }, keys.Select(Saved));
 		Assert.False(Shown("Canvas/CoinHolder/Doubler"));
-		Run("tap CoinModeToggle");
-		Assert.Equal("True", Saved("CoinMode"));
 		Restart();
 		Assert.False(SoundManager.instance.musicSource.isPlaying);
 		Assert.DoesNotContain("Promotion", Firebase.Messaging.FirebaseMessaging.subscribedTopics);
@@ -295,6 +293,10 @@ public class MenuTests : TestGame {
 		Assert.Equal(120, item.localPosition.y, 1);
 		Run("tap MoreButton");
 		Assert.False(Shown(Main + "MenuItems/OptionsButton"));
+		Open("OptionsButton");
+		Run("tap CoinModeToggle");
+		Assert.Equal("True", Saved("CoinMode"));
+		Assert.Equal(30, Find("Canvas/Options/CoinModeToggle/Knob").transform.localPosition.x);
 	}
 
 	[Fact]

@@ -146,9 +146,14 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 	public void GoingHomeAfterAMatchShowsAnInterstitialOrTheOfflineAdInItsPlace() {
 		Environment.SetEnvironmentVariable("http_proxy", server.proxy);
 		ToMatch();
+		Run("wait 6", "tap PlayOnFree", "wait 10.1", "tap ContinueBtn");
 		ToGameOver();
+		string coins = Saved("CurrentCoins");
 		Run("tap GameOverHome", "wait 0.1");
 		Assert.NotNull(Find("OfflineAd Canvas"));
+		Run("wait 10", "tap ContinueBtn");
+		Assert.Null(Find("OfflineAd Canvas"));
+		Assert.Equal(coins, Saved("CurrentCoins"));
 	}
 
 	// Job 13

@@ -1,5 +1,5 @@
 // Stand-in for Unity's platform services: UnityEngine.Analytics.Analytics (records and prints each custom
-// event), UnityEngine.Social (keeps reported scores and achievement progress, answers success) and
+// event), UnityEngine.Social (keeps and prints reported scores and achievement progress, answers success) and
 // UnityEngine.SocialPlatforms.GameCenter.GameCenterPlatform (resetting clears the achievements).
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ namespace UnityEngine
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
 			reportedScores[board] = score;
+			Debug.Log("Social: score " + score + " on " + board);
 			if (callback != null)
 				callback(true);
 		}
@@ -23,6 +24,7 @@ namespace UnityEngine
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
 			reportedProgress[achievementID] = progress;
+			Debug.Log("Social: achievement " + achievementID + " at " + progress);
 			if (callback != null)
 				callback(true);
 		}
