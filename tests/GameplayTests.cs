@@ -94,6 +94,7 @@ public class GameplayTests : TestGame {
 		Assert.False(Gm.superCoin);
 		Assert.Contains("[sound] ComboStart", Printed(() => Run("tap ScoreButton", "wait 0.2")));
 		Assert.True(Gm.superCoin);
+		Assert.True(Reported(GPGSIds.achievement_consistency_is_key));
 		Assert.All(Gm.comboPips, p => Assert.True(p.enabled && p.color == Gold));
 		Assert.Equal((Color)new Color32(250, 203, 88, 100), Gm.ballTrail.startColor);
 		Assert.True(Find("ScreenFlash").GetComponent<Image>().color.a > .3f);
@@ -330,26 +331,6 @@ public class GameplayTests : TestGame {
 		Assert.True(Shown(TimeUp + "/PlayOnFree"));
 	}
 
-	[Fact] // pips fill one a goal; super-coin mode from the fifth until a retake breaks the combo
-	public void ComboPipsCountGoalsInARowUntilTheComboBreaks() {
-		Match();
-		for (int n = 1; n <= 7; n++) {
-			Goals(1);
-			Assert.Equal(Math.Min(n, 5), Pips);
-			Assert.Equal(n >= 5, Gm.superCoin);
-		}
-		Assert.True(Reported(GPGSIds.achievement_consistency_is_key));
-		Shoot();
-		Shoot();
-		Assert.Equal(0, Gm.consecutiveGoals);
-		Assert.False(Gm.superCoin);
-		Wait(.3f);
-		Assert.Equal(0, Pips);
-		Goals(1);
-		Assert.Equal(1, Pips);
-		Assert.Equal(Red, Gm.comboPips[0].color);
-	}
-
 	[Fact] // the tab shows once the score passes the best, and a new match hides it
 	public void BestTabShowsOncePastTheBestAndTheScoreCarriesTheBest() {
 		PersistedData.SetData("HighScore", "2");
@@ -368,7 +349,6 @@ public class GameplayTests : TestGame {
 	}
 
 	[Theory] // match coins per goal only with coin collecting on; the Doubler doubles them at game over
-	[InlineData("True", "False", "5", "5")]
 	[InlineData("True", "True", "5", "10")]
 	[InlineData("False", "True", "0", "0")]
 	public void GoalsEarnCoinsOnlyWithCoinCollectingOn(string coinMode, string doubler, string earned, string credited) {

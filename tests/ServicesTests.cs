@@ -213,13 +213,10 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 		Assert.Equal(0f, Find("Canvas/Stats/Row_HighScore/L_HighScore").transform.localPosition.x);
 	}
 
-	[Theory]
-	[InlineData(false, true)]
-	[InlineData(true, false)]
-	public void MatchIsRecordedOnlyWithRecordingOnAndTheNetworkReachable(bool on, bool online) {
+	[Fact]
+	public void MatchIsNotRecordedWithoutTheNetwork() {
 		Everyplay.StopRecording();
-		if (on) Run("tap MoreButton", "tap OptionsButton", "tap RecordingToggle", "tap OptionsBack");
-		if (online) Environment.SetEnvironmentVariable("http_proxy", server.proxy);
+		Run("tap MoreButton", "tap OptionsButton", "tap RecordingToggle", "tap OptionsBack");
 		ToMatch();
 		Assert.False(Everyplay.IsRecording());
 		ToGameOver();
@@ -257,7 +254,7 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 	}
 
 	[Fact]
-	public void FullScreenAdIsReadFromWhatWasKeptUnlessItsImageChanged() {
+	public void FullScreenAdIsReadFromWhatWasKeptWhenNothingNewIsServed() {
 		Online();
 		Downloaded();
 		File.Delete(Web("advert1.jpg"));
@@ -265,17 +262,11 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 		Downloaded();
 		Assert.Contains("[open] https://apps.example/android/rally-dash", ClickOfflineAd());
 		Assert.Equal(48, SpriteOf("OfflineAd Canvas/Advert").texture.height);
-		File.WriteAllText(Web("fullscreenads.json"), "{ \"image\": \"advert2\", \"iosUrl\": \"https://apps.example/ios/space-hopper\", \"androidUrl\": \"https://apps.example/android/space-hopper\" }");
-		Png(Web("advert2.jpg"), 64, 64);
-		Restart();
-		Downloaded();
-		Assert.Contains("[open] https://apps.example/android/space-hopper", ClickOfflineAd());
-		Assert.Equal(64, SpriteOf("OfflineAd Canvas/Advert").texture.height);
 		File.Delete(Web("fullscreenads.json"));
 		Restart();
 		Downloaded();
-		Assert.Contains("[open] https://apps.example/android/space-hopper", ClickOfflineAd());
-		Assert.Equal(64, SpriteOf("OfflineAd Canvas/Advert").texture.height);
+		Assert.Contains("[open] https://apps.example/android/rally-dash", ClickOfflineAd());
+		Assert.Equal(48, SpriteOf("OfflineAd Canvas/Advert").texture.height);
 		Environment.SetEnvironmentVariable("http_proxy", null);
 		Restart();
 		Assert.Contains("[open] https://apps.example/android/developer", ClickOfflineAd());

@@ -21,7 +21,6 @@ public static class Everyplay
 	public static bool IsSupported() { return true; }
 	public static bool IsRecording() { return s_Recording; }
 	public static bool IsPaused() { return s_Paused; }
-	public static Dictionary<string, object> Metadata { get { return s_Metadata; } }
 
 	public static void StartRecording()
 	{

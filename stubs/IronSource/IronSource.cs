@@ -23,11 +23,11 @@ public class IronSource
 	{
 		if (!testAdAvailable)
 		{
-			IronSourceEvents.RaiseRewardedVideoAdShowFailed(new IronSourceError(509, "No ads to show"));
+			IronSourceEvents.RaiseRewardedVideoAdShowFailed(new IronSourceError());
 			return;
 		}
 		IronSourceEvents.RaiseRewardedVideoAdOpened();
-		IronSourceEvents.RaiseRewardedVideoAdRewarded(new IronSourcePlacement("DefaultRewardedVideo"));
+		IronSourceEvents.RaiseRewardedVideoAdRewarded(new IronSourcePlacement());
 		IronSourceEvents.RaiseRewardedVideoAdClosed();
 	}
 
@@ -35,7 +35,7 @@ public class IronSource
 	{
 		if (!testAdAvailable)
 		{
-			IronSourceEvents.RaiseInterstitialAdShowFailed(new IronSourceError(509, "No ads to show"));
+			IronSourceEvents.RaiseInterstitialAdShowFailed(new IronSourceError());
 			return;
 		}
 		IronSourceEvents.RaiseInterstitialAdOpened();
@@ -44,30 +44,9 @@ public class IronSource
 	}
 }
 
-public class IronSourceError
-{
-	int m_Code;
-	string m_Description;
+public class IronSourceError { }
 
-	public IronSourceError(int code, string description)
-	{
-		m_Code = code;
-		m_Description = description;
-	}
-
-	public int getCode() { return m_Code; }
-	public string getDescription() { return m_Description; }
-	public override string ToString() { return m_Code + " : " + m_Description; }
-}
-
-public class IronSourcePlacement
-{
-	string m_PlacementName;
-
-	public IronSourcePlacement(string placementName) { m_PlacementName = placementName; }
-
-	public string getPlacementName() { return m_PlacementName; }
-}
+public class IronSourcePlacement { }
 
 public static class IronSourceEvents
 {

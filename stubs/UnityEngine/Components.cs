@@ -8,11 +8,9 @@ using System.Linq;
 namespace UnityEngine {
 	public partial class Camera : Behaviour {
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
-		public Color backgroundColor;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		/** The enabled camera tagged "MainCamera". */
-		public static Camera main { get { return (Camera)Engine.FindObjects(typeof(Camera), false).Cast<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
+		public static Camera main { get { return (Camera)Engine.FindObjects(typeof(Camera), false).Cast<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); } }
 		public Vector3 ScreenToWorldPoint(Vector3 p) {
 			Vector3 c = transform.position;
 			return new Vector3(c.x + (p.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect, c.y + (p.y / Screen.height - 0.5f) * 2 * orthographicSize, c.z + p.z);
@@ -24,20 +22,18 @@ namespace UnityEngine {
 	}
 
 	public partial class AudioClip : Object {
-		public float length = 1f;
 		public static AudioClip Create(string name) { return new AudioClip { name = name }; }
 	}
 
 	public partial class AudioSource : Behaviour {
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		/** The speaker: prints the clip's name. */
 		public void Play() { isPlaying = true; if (clip != null) Console.WriteLine("[sound] " + clip.name + (loop ? " (looping)" : "")); }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip oneShot) { if (oneShot != null && !mute) Console.WriteLine("[sound] " + oneShot.name); }
+		public void PlayOneShot(AudioClip oneShot) { if (oneShot != null) Console.WriteLine("[sound] " + oneShot.name); }
 		public void PlayOneShot(AudioClip oneShot, float volumeScale) { PlayOneShot(oneShot); }
 	}
 
@@ -49,9 +45,6 @@ namespace UnityEngine {
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
 		public void SetTrigger(string name) { parameters[name] = true; }
-		public void ResetTrigger(string name) { parameters.Remove(name); }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public void Play(string stateName) { currentState = stateName; }
 	}
 
@@ -66,20 +59,11 @@ namespace UnityEngine {
 		public Color color = Color.white;
 	}
 	public partial class TrailRenderer : Renderer {
-		public float time = 1f, startWidth = 1f, endWidth;
+		public float time = 1f;
 		public Color startColor = Color.white, endColor = Color.white;
-		public bool emitting = true;
-		public void Clear() { }
 	}
 	public partial class LineRenderer : Renderer {
-		Vector3[] points = new Vector3[0];
-		public Color startColor = Color.white, endColor = Color.white;
-		public float startWidth = 1f, endWidth = 1f;
-		public int positionCount { get { return points.Length; } set { Array.Resize(ref points, value); } }
-		public void SetVertexCount(int count) { positionCount = count; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetPosition(int index, Vector3 position) { points[index] = position; }
-		public Vector3 GetPosition(int index) { return points[index]; }
+		public void SetColors(Color start, Color end) { }
 	}
 
 	public partial class ParticleSystem : Component {
@@ -87,15 +71,11 @@ namespace UnityEngine {
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Clear() { }
 	}
 
 	public partial class Material : Object {
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Material() { }
-		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; }
-		public void SetColor(string property, Color value) { if (property == "_Color") color = value; }
 		public void SetTexture(string property, Texture value) { mainTexture = value; }
 	}
 
@@ -110,7 +90,6 @@ namespace UnityEngine {
 		Color[] pixels;
 		byte[] encoded;
 		public Texture2D(int width, int height) { Resize(width, height); }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear) : this(width, height) { }
 		void Resize(int w, int h) { width = w; height = h; pixels = new Color[Math.Max(0, w * h)]; }
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }

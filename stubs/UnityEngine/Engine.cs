@@ -194,9 +194,6 @@ namespace UnityEngine {
 		internal static void CancelInvoke(MonoBehaviour target, string method) {
 			invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
 		}
-		internal static bool IsInvoking(MonoBehaviour target, string method) {
-			return invokes.Any(i => i.target == target && i.method == method);
-		}
 		static void RunInvokes() {
 			foreach (Invocation inv in invokes.OrderBy(i => i.time).ToList()) {
 				if (!invokes.Contains(inv) || inv.time > Time.time) continue;
@@ -235,14 +232,12 @@ namespace UnityEngine {
 			if (!more) { co.done = true; coroutines.Remove(co); return; }
 			object y = co.routine.Current;
 			co.waitUntil = y is WaitForSeconds w ? Time.time + w.seconds : 0f;
-			co.waitRealtimeUntil = y is WaitForSecondsRealtime r ? Time.realtimeSinceStartup + r.seconds : 0f;
 			co.waitOn = y is IEnumerator nested && !(y is CustomYieldInstruction) ? co.owner.StartCoroutine(nested) : y;
 		}
 		static bool Ready(Coroutine co) {
 			if (co.frame == Time.frameCount || !co.owner) return false;
 			switch (co.waitOn) {
 				case WaitForSeconds w: return Time.time >= co.waitUntil;
-				case WaitForSecondsRealtime r: return Time.realtimeSinceStartup >= co.waitRealtimeUntil;
 				case Coroutine c: return c.done;
 				case CustomYieldInstruction c: return !c.keepWaiting;
 				case AsyncOperation a: return a.isDone;
@@ -263,7 +258,6 @@ namespace UnityEngine {
 			Time.frameCount++;
 			Time.unscaledDeltaTime = seconds;
 			Time.realtimeSinceStartup += seconds;
-			Time.unscaledTime += seconds;
 			float delta = Mathf.Min(seconds, Time.maximumDeltaTime) * Time.timeScale;
 			fixedClock += delta;
 			Time.deltaTime = Time.fixedDeltaTime;
@@ -299,17 +293,13 @@ namespace UnityEngine {
 		internal IEnumerator routine;
 		internal string methodName;
 		internal object waitOn;
-		internal float waitUntil, waitRealtimeUntil;
+		internal float waitUntil;
 		internal int frame;
 		internal bool done;
 	}
 	public sealed class WaitForSeconds : YieldInstruction {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-	public class WaitForSecondsRealtime : YieldInstruction {
-		internal float seconds;
-		public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
 	}
 	public abstract class CustomYieldInstruction : IEnumerator {
 		public abstract bool keepWaiting { get; }
@@ -319,21 +309,19 @@ namespace UnityEngine {
 	}
 	public class AsyncOperation : YieldInstruction {
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	public static class Time {
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float unscaledTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
 		public static float fixedTime { get; internal set; }
 		public static int frameCount { get; internal set; }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static float maximumDeltaTime = 0.3333333f;
-		internal static void Reset() { time = deltaTime = unscaledDeltaTime = unscaledTime = realtimeSinceStartup = fixedTime = 0; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
+		internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = fixedTime = 0; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
 	}
 }
 

@@ -35,7 +35,6 @@ namespace UnityEngine {
 		}
 		public static Object[] FindObjectsOfType(Type type) { return Engine.FindObjects(type, false); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])Engine.FindObjects(typeof(T), false); }
-		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 	}
 
 	public sealed partial class GameObject : Object {
@@ -64,7 +63,6 @@ namespace UnityEngine {
 		public bool activeInHierarchy {
 			get { return !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value) {
 			if (value == activeSelfFlag) return;
@@ -87,7 +85,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
 			var list = new List<T>();
 			Collect(transform, includeInactive, list);
@@ -100,9 +97,6 @@ namespace UnityEngine {
 		}
 
 		public static GameObject Find(string path) { return Engine.Find(path); }
-		public static GameObject FindWithTag(string t) { return Engine.AllObjects().FirstOrDefault(g => g.tag == t && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string t) { return FindWithTag(t); }
-		public static GameObject[] FindGameObjectsWithTag(string t) { return Engine.AllObjects().Where(g => g.tag == t && g.activeInHierarchy).ToArray(); }
 	}
 
 	public partial class Component : Object {
@@ -113,9 +107,7 @@ namespace UnityEngine {
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 	}
 
 	public partial class Behaviour : Component {
@@ -137,7 +129,6 @@ namespace UnityEngine {
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) {
@@ -146,16 +137,10 @@ namespace UnityEngine {
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
 		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 
 	/** Copies an object as Instantiate does: a GameObject with all its children and components, references inside the copy pointing at the copies. */
 	static class Cloner {
@@ -200,7 +185,7 @@ namespace UnityEngine {
 			for (Type t = src.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType) {
 				bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!engine && !f.IsPublic) continue;
 					if (f.IsInitOnly || (t == typeof(Transform) && (f.Name == "parentTransform" || f.Name == "children"))) continue;
 					f.SetValue(dst, Map(f.GetValue(src), map));
 				}

@@ -33,7 +33,6 @@ namespace UnityEngine.Purchasing
 	{
 		ProductCollection products { get; }
 		void InitiatePurchase(Product product);
-		void InitiatePurchase(string productId);
 	}
 
 	public interface IStoreListener
@@ -49,24 +48,17 @@ namespace UnityEngine.Purchasing
 		public static StandardPurchasingModule Instance() { return new StandardPurchasingModule(); }
 	}
 
-	/** Store-specific identifiers of one product: { storeSpecificId, storeName } pairs */
-	public class IDs : IEnumerable<KeyValuePair<string, string>>
+	/** Store-specific identifiers of one product; this store knows products by their general id */
+	public class IDs : IEnumerable
 	{
-		Dictionary<string, string> m_Dic = new Dictionary<string, string>();
+		public void Add(string id, params string[] stores) { }
 
-		public void Add(string id, params string[] stores)
-		{
-			foreach (var store in stores)
-				m_Dic[store] = id;
-		}
-
-		public IEnumerator<KeyValuePair<string, string>> GetEnumerator() { return m_Dic.GetEnumerator(); }
-		IEnumerator IEnumerable.GetEnumerator() { return m_Dic.GetEnumerator(); }
+		IEnumerator IEnumerable.GetEnumerator() { yield break; }
 	}
 
 	public class ProductDefinition
 	{
-		public string id, storeSpecificId;
+		public string id;
 		public ProductType type;
 	}
 
@@ -107,11 +99,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
 		{
-			string storeId = id;
-			foreach (var pair in storeIDs)
-				if (pair.Key == GooglePlay.Name)
-					storeId = pair.Value;
-			m_Products.Add(new ProductDefinition { id = id, storeSpecificId = storeId, type = type });
+			m_Products.Add(new ProductDefinition { id = id, type = type });
 			return this;
 		}
 	}
@@ -146,15 +134,6 @@ namespace UnityEngine.Purchasing
 			{
 				m_Listener = listener;
 				products = new ProductCollection();
-			}
-
-			public void InitiatePurchase(string productId)
-			{
-				Product product = products.WithID(productId);
-				if (product == null)
-					m_Listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable);
-				else
-					InitiatePurchase(product);
 			}
 
 			public void InitiatePurchase(Product product)

@@ -11,19 +11,14 @@ namespace UnityEngine {
 	public static class Debug {
 		public static bool isDebugBuild { get { return true; } }
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 	}
 
-	public enum KeyCode { None = 0, Space = 32, Escape = 27 }
-
 	public static class Input {
 		static bool pressed, wasPressed;
-		static readonly HashSet<string> keys = new HashSet<string>(), lastKeys = new HashSet<string>();
-		static readonly HashSet<string> nextKeys = new HashSet<string>();
+		static readonly HashSet<string> keys = new HashSet<string>(), nextKeys = new HashSet<string>();
 		static bool nextPressed;
 		public static Vector3 mousePosition { get; private set; }
 
@@ -34,15 +29,12 @@ namespace UnityEngine {
 
 		internal static void BeginFrame() {
 			wasPressed = pressed; pressed = nextPressed;
-			lastKeys.Clear(); lastKeys.UnionWith(keys); keys.Clear(); keys.UnionWith(nextKeys); nextKeys.Clear();
+			keys.Clear(); keys.UnionWith(nextKeys); nextKeys.Clear();
 		}
 		public static bool GetMouseButton(int button) { return button == 0 && pressed; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && pressed && !wasPressed; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !pressed && wasPressed; }
 		public static bool GetKey(string name) { return keys.Contains(name.ToLowerInvariant()); }
-		public static bool GetKey(KeyCode key) { return GetKey(key.ToString()); }
-		public static bool GetKeyDown(string name) { return GetKey(name) && !lastKeys.Contains(name.ToLowerInvariant()); }
-		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(key.ToString()); }
 	}
 
 	public static class Screen {
@@ -67,7 +59,6 @@ namespace UnityEngine {
 		}
 		/** The device would open the address; here it is printed. */
 		public static void OpenURL(string url) { Console.WriteLine("[open] " + url); }
-		public static void Quit() { Engine.Broadcast("OnApplicationQuit"); }
 	}
 
 	public static class PlayerPrefs {
@@ -87,16 +78,9 @@ namespace UnityEngine {
 		static void Set(string key, string value) { Values[key] = value; Save(); }
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
-		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-		public static float GetFloat(string key, float defaultValue = 0) {
-			return Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-		}
-		public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 	}
 
 	public static class Resources {
@@ -123,13 +107,10 @@ namespace UnityEngine.SceneManagement {
 	public struct Scene {
 		public string name { get; internal set; }
 		public bool isLoaded { get { return name != null && Engine.loadedScenes.Contains(name); } }
-		public bool IsValid() { return name != null; }
 	}
 	public static class SceneManager {
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Engine.LoadSceneAsync(sceneName); }
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.LoadSceneAsync(sceneName); }
 		public static bool UnloadScene(string sceneName) { Engine.UnloadScene(sceneName); return true; }
-		public static bool UnloadScene(Scene scene) { return UnloadScene(scene.name); }
 		public static Scene GetSceneByName(string name) { return new Scene { name = name }; }
 	}
 }

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's Transform and RectTransform: a hierarchy with positions and scales
-// (no rotation dynamics; rotation is kept as it is set).
+// Stand-in for the Unity engine's Transform and RectTransform: a hierarchy with positions and scales.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,10 +9,6 @@ namespace UnityEngine {
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion localRotation = Quaternion.identity;
-		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-		public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
@@ -47,9 +42,6 @@ namespace UnityEngine {
 			bool now = gameObject.activeInHierarchy;
 			if (was != now) Engine.ActivationChanged(gameObject, now);
 		}
-		public void SetAsLastSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Add(this); } }
-		public void SetAsFirstSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Insert(0, this); } }
-		public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
 
 		/** Finds a child, active or not, by name or by a path of names separated by '/'. */
 		public Transform Find(string path) {
@@ -61,15 +53,12 @@ namespace UnityEngine {
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
-		public void Translate(Vector3 v) { position += v; }
-		public void Rotate(Vector3 euler) { eulerAngles += euler; }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
 
 	public partial class RectTransform : Transform {
 		public enum Axis { Horizontal, Vertical }
 		public Vector2 sizeDelta = new Vector2(100, 100);
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
+		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		/** The size of the rectangle, around its pivot (anchors are taken as together, so the size is sizeDelta). */
 		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }

@@ -12,7 +12,6 @@ namespace UnityEngine.Events {
 		List<UnityAction> listeners = new List<UnityAction>();
 		internal override UnityEventBase Copy() { var e = (UnityEvent)MemberwiseClone(); e.listeners = new List<UnityAction>(listeners); return e; }
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) Engine.Guard(() => a()); }
 	}
@@ -20,7 +19,6 @@ namespace UnityEngine.Events {
 		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		internal override UnityEventBase Copy() { var e = (UnityEvent<T0>)MemberwiseClone(); e.listeners = new List<UnityAction<T0>>(listeners); return e; }
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToArray()) Engine.Guard(() => a(arg)); }
 	}
@@ -29,7 +27,7 @@ namespace UnityEngine.Events {
 namespace UnityEngine {
 	public class CanvasGroup : Behaviour {
 		public float alpha = 1f;
-		public bool interactable = true, blocksRaycasts = true;
+		public bool interactable = true;
 	}
 	public class Canvas : Behaviour { }
 }
@@ -45,7 +43,6 @@ namespace UnityEngine.UI {
 	public class Graphic : UIBehaviour {
 		public Color color = Color.white;
 		public Material material;
-		public bool raycastTarget = true;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 	public class MaskableGraphic : Graphic { }
@@ -60,13 +57,10 @@ namespace UnityEngine.UI {
 		public Sprite sprite;
 		public Type type;
 		public float fillAmount = 1f;
-		public bool preserveAspect;
 	}
-	public class RawImage : MaskableGraphic { public Texture texture; }
 
 	public class Selectable : UIBehaviour {
 		public bool interactable = true;
-		public Graphic targetGraphic;
 	}
 	public class Button : Selectable {
 		public class ButtonClickedEvent : UnityEvent { }
@@ -77,27 +71,18 @@ namespace UnityEngine.UI {
 	public class Toggle : Selectable {
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
-		public Graphic graphic;
 		bool on = true;
 		public bool isOn { get { return on; } set { if (on == value) return; on = value; onValueChanged.Invoke(on); } }
 		/** A tap on the toggle flips it. */
 		public void Press() { if (isActiveAndEnabled && interactable) isOn = !isOn; }
-	}
-	public class Slider : Selectable {
-		public float minValue, maxValue = 1f, value;
 	}
 	public class RectMask2D : UIBehaviour {
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 		public Rect canvasRect { get { return rectTransform.rect; } }
 	}
 	public class BaseMeshEffect : UIBehaviour { }
-	public class Shadow : BaseMeshEffect {
-		public Color effectColor = new Color(0, 0, 0, 0.5f);
-		public Vector2 effectDistance = new Vector2(1, -1);
-	}
-	public class Outline : Shadow { }
+	public class Shadow : BaseMeshEffect { }
 	public class ScrollRect : UIBehaviour {
 		public RectTransform content;
-		public Vector2 normalizedPosition;
 	}
 }

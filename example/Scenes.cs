@@ -1,3 +1,0 @@
-// The game's scenes, built in code (there are no engine scene files here).
-public static partial class Scenes {
-}
