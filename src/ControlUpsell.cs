@@ -125,7 +125,7 @@ public class ControlUpsell : MonoBehaviour {
         string lastMod = string.Empty;
 
         www.responseHeaders.TryGetValue("LAST-MODIFIED", out lastMod);
-        if (!PersistedData.HasKey("Last-Modified") || lastMod != PersistedData.GetData("Last-Modified"))
+        if (string.IsNullOrEmpty(www.error) && (!PersistedData.HasKey("Last-Modified") || lastMod != PersistedData.GetData("Last-Modified")))
         {
             PersistedData.SetData("Last-Modified", lastMod);
 
@@ -133,6 +133,11 @@ public class ControlUpsell : MonoBehaviour {
             JSONArray jAds = new JSONArray();
 
             jAds = jObj.GetArray(LocalizationManager.CurrentLanguage.ToLower());
+            if (jAds == null)
+            {
+                loadLocalText("upsell");
+                yield break;
+            }
 
             ads = new webAd[jAds.Length];
 
@@ -253,7 +258,7 @@ public class ControlUpsell : MonoBehaviour {
     {
         Invoke("hide", displayTime);
 
-        if (!SceneManager.GetSceneByName("Game Scene").isLoaded)
+        if (ads != null && !SceneManager.GetSceneByName("Game Scene").isLoaded)
         {
             if (!SceneManager.GetSceneByName("Tutorial").isLoaded)
             {

@@ -160,9 +160,10 @@ public class CountdownTimer : MonoBehaviour
 
 	public void PlayOn()
     {
-        // Cancelling the pending beat and clearing countDown keeps the countdown from reaching
-        // LoadGameOver after the player has chosen to continue.
+        // Cancelling the pending beat or game over and clearing countDown keeps the countdown from
+        // reaching LoadGameOver after the player has chosen to continue.
         CancelInvoke("Beat");
+        CancelInvoke("LoadGameOver");
         countDown = false;
         ReplayManager.ResumeRecording();
 		gameManager.ResetLevel();

@@ -232,11 +232,11 @@ public class GameManager : MonoBehaviour {
 
 				countTries++;
 			}
-			while (moreLogical);
+			while (!moreLogical);
 		}
 
 		//track consecutive clean goals for achievement
-		if(Defender.hit==false)
+		if(Defender.hit==false && level > 1)
 		{
 			consecutiveCleanGoals++;
 			if(consecutiveCleanGoals == 4)
@@ -293,7 +293,7 @@ public class GameManager : MonoBehaviour {
 
 			}
 			superCoin = false;
-			StartCoroutine (RemovePipsDelay ());
+			StartCoroutine ("RemovePipsDelay");
 		} else if (consecutiveGoals > 0) {
 			if (pipsFilled == 0 || superCoin) {
 				if(!superCoin){
@@ -311,7 +311,7 @@ public class GameManager : MonoBehaviour {
 				}
 				superCoin = true;
 			} else {
-				StopCoroutine (RemovePipsDelay ());
+				StopCoroutine ("RemovePipsDelay");
 				for (int i = 0; i < pipsFilled; i++) {
 					comboPips [i].enabled = true;
 				}

@@ -219,9 +219,9 @@ public class GameOverScreen : MonoBehaviour
         // Match length in real seconds since GameManager.startTime; it replaces the longest game
         // when longer and is always added to the total time played.
         float timePlayed = endTime - GameManager.startTime;
-        TimeSpan longestGameSpan = TimeSpan.Parse(StatTracker.loadValue("LongestGame"));
+        TimeSpan longestGameSpan = TimeSpan.FromSeconds(float.Parse(PersistedData.GetData("LongestGame")));
         float longestGame = (float) longestGameSpan.TotalSeconds;
-        TimeSpan totalTimePlayedSpan = TimeSpan.Parse(StatTracker.loadValue("TotalTimePlayed"));
+        TimeSpan totalTimePlayedSpan = TimeSpan.FromSeconds(float.Parse(PersistedData.GetData("TotalTimePlayed")));
         float totalTimePlayed = (float)totalTimePlayedSpan.TotalSeconds;
 
         if (timePlayed > longestGame) {

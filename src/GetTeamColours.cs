@@ -96,6 +96,7 @@ public class GetTeamColours : MonoBehaviour {
 		{
 			getColours(TeamSelect.selectedDefender);
 		}
+		started = true;
 	}
 
 

@@ -152,7 +152,7 @@ public class LerpFromPosition : MonoBehaviour {
             // When the target's x is greater than the current x, the object and its first child
             // get a negative x scale, otherwise a positive one; a child must exist when
             // mirrorObject is on.
-            if(destination.x > trans.position.x){
+            if(destination.x > trans.localPosition.x){
 				trans.localScale = new Vector3(-Mathf.Abs(trans.localScale.x), trans.localScale.y, trans.localScale.z);
 				trans.GetChild(0).localScale = new Vector3(-Mathf.Abs(trans.GetChild(0).localScale.x), trans.GetChild(0).localScale.y, trans.GetChild(0).localScale.z); 
 			}else{

@@ -159,7 +159,7 @@ public class StatTracker : MonoBehaviour
 
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            string myXmlString = new StreamReader("/data/data/com.galvalor.striker/shared_prefs/Cocos2dxPrefsFile.xml").ReadToEnd();
+            string myXmlString = File.Exists("/data/data/com.galvalor.striker/shared_prefs/Cocos2dxPrefsFile.xml") ? File.ReadAllText("/data/data/com.galvalor.striker/shared_prefs/Cocos2dxPrefsFile.xml") : "<map></map>";
             myXmlString = myXmlString.Substring(myXmlString.IndexOf("<map>"));
             doc.LoadXml(myXmlString);
 
@@ -178,7 +178,7 @@ public class StatTracker : MonoBehaviour
                 }
 
                 currentKeys.TryGetValue("cleanGoalCount", out outVal);
-                PersistedData.SetData("PercentDeflected", (int.Parse(PlayerPrefs.GetString("TotalGoals")) - int.Parse(outVal)).ToString());
+                PersistedData.SetData("PercentDeflected", (int.Parse(PlayerPrefs.GetString("TotalGoals")) - int.Parse(outVal ?? "0")).ToString());
                 PersistedData.SetData("TotalMissed", (int.Parse(PlayerPrefs.GetString("KickedCount")) - int.Parse(PlayerPrefs.GetString("TotalGoals"))).ToString());
 
                 if (int.Parse(PlayerPrefs.GetString("KickedCount")) > 0)
@@ -251,7 +251,7 @@ public class StatTracker : MonoBehaviour
                     break;
                 case stat.Type.time:
                     TimeSpan _t = TimeSpan.FromSeconds(float.Parse(PersistedData.GetData(current.name)));
-                    current.value = string.Format("{0:D2}:{1:D2}:{2:D2}", _t.Hours, _t.Minutes, _t.Seconds);
+                    current.value = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)_t.TotalHours, _t.Minutes, _t.Seconds);
                     break;
                 case stat.Type.Percentage:
                     float val = float.Parse(PersistedData.GetData(current.name));

@@ -370,9 +370,9 @@ public class TeamSelect : MonoBehaviour {
 
             mSpriteRenderer = spriteTrans.GetComponent<Image>();
 
-            lockedTrans.gameObject.SetActive(activeTeamList[i].locked);
-            bottomBarTrans.gameObject.SetActive(activeTeamList[i].locked);
-            costTrans.gameObject.SetActive(activeTeamList[i].locked);
+            lockedTrans.gameObject.SetActive(objects[i].GetComponent<TeamButton>().isLocked);
+            bottomBarTrans.gameObject.SetActive(objects[i].GetComponent<TeamButton>().isLocked);
+            costTrans.gameObject.SetActive(objects[i].GetComponent<TeamButton>().isLocked);
 
             playerCost = costTrans.transform.FindChild("L_PlayerCoinCost").GetComponent<Text>();
             playerCost.text = activeTeamList[i].teamCost;
@@ -515,7 +515,7 @@ public class TeamSelect : MonoBehaviour {
     {
         defenderIndex = -1;
 
-        while (defenderIndex <= 0)
+        while (defenderIndex < 0)
         {
             defenderIndex = Random.Range(0, staticDefenders.Length);
             

@@ -58,7 +58,7 @@ public class TimeBetweenFreeCoins : MonoBehaviour {
         else
         {
             timeLeft = new DateTime(ticksLeft);
-            timeLeftDisplay.text = "<size=26>READY IN</size>" + "\n" + timeLeft.Hour + "H:" + timeLeft.Minute + "m";
+            timeLeftDisplay.text = "<size=26>READY IN</size>" + "\n" + (int)TimeSpan.FromTicks(ticksLeft).TotalHours + "H:" + timeLeft.Minute + "m";
             CancelInvoke();
             InvokeRepeating("UpdateText", 0, 5);
         }
@@ -79,7 +79,7 @@ public class TimeBetweenFreeCoins : MonoBehaviour {
         else
         {
             timeLeft = new DateTime(ticksLeft);
-            timeLeftDisplay.text = "<size=26>READY IN</size>" + "\n" + timeLeft.Hour + "H:" + timeLeft.Minute + "m";
+            timeLeftDisplay.text = "<size=26>READY IN</size>" + "\n" + (int)TimeSpan.FromTicks(ticksLeft).TotalHours + "H:" + timeLeft.Minute + "m";
         }
     }
 

@@ -53,7 +53,9 @@ public class ToggleSprite : MonoBehaviour {
 
 		} else {
 			sprite.sprite = off;
-			SoundManager.instance.PlayMusic ();
+			if (SoundManager.instance) {
+				SoundManager.instance.PlayMusic ();
+			}
 		}
 	}
 }

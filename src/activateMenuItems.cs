@@ -20,10 +20,10 @@ public class activateMenuItems : MonoBehaviour {
 		}
 		if (open) {
 			open = false;
-			SoundManager.instance.PlaySingle (openSound);
+			SoundManager.instance.PlaySingle (closeSound);
 		} else {
 			open = true;
-			SoundManager.instance.PlaySingle (closeSound);
+			SoundManager.instance.PlaySingle (openSound);
 		}
 	}
 }

@@ -32,6 +32,12 @@ public class GameplayTests : TestGame {
 		Vector2 s = Find("Striker").transform.position, d = new Vector2(x, y) - s;
 		Run("drag " + P(s) + " " + P(s + d * .3f) + " " + P(s + d * .6f));
 	}
+	/** Whether the striker sees an inside point of the goal past every player, as SetupLevel looks from level 51 on. */
+	static bool OpenShot() {
+		Vector2 s = Find("Striker").transform.position;
+		Vector2[] goal = Only<Goalie>().validXPositionsPublic;
+		return goal.Skip(1).Take(goal.Length - 2).Any(p => !Physics2D.Raycast(s, (p - s).normalized, 10f, 1 << LayerMask.NameToLayer("Characters"), -50f, 50f));
+	}
 	static void Miss() { Vector2 s = Find("Striker").transform.position; Shoot(s.x + 4, s.y + 1); Wait(1.5f); }
 
 	[Fact] // job 1
@@ -157,6 +163,7 @@ public class GameplayTests : TestGame {
 
 	[Fact] // job 7
 	public void GameOverShowsMedalTextSavesBestAndStatsThenRetryOrHome() {
+		PersistedData.SetData("TotalTimePlayed", "90000");
 		Match();
 		Goals(1);
 		ToTimeUp();
@@ -168,8 +175,9 @@ public class GameplayTests : TestGame {
 		Assert.Equal(1, Social.reportedScores["YOUR_LEADERBOARD_ID"]);
 		Assert.Equal("5", TextOf(Over + "/L_MatchCoins"));
 		Assert.Equal(new[] { "5", "5", "5", "1" }, new[] { Saved("CurrentCoins"), Saved("TotalCoins"), Saved("TotalMatchCoins"), Saved("GamesPlayed") });
-		Assert.InRange(float.Parse(Saved("LongestGame"), CultureInfo.InvariantCulture), 5, 6);
-		Assert.Equal(Saved("LongestGame"), Saved("TotalTimePlayed"));
+		float longest = float.Parse(Saved("LongestGame"), CultureInfo.InvariantCulture);
+		Assert.InRange(longest, 5, 6);
+		Assert.Equal(90000 + longest, float.Parse(Saved("TotalTimePlayed"), CultureInfo.InvariantCulture), 0.01);
 		Assert.True(Reported(GPGSIds.achievement_dedicated_striker));
 		Run("tap DoubleCoins", "wait 10.1", "tap ContinueBtn");
 		Assert.Equal("10", Saved("CurrentCoins"));
@@ -263,7 +271,7 @@ public class GameplayTests : TestGame {
 			if (level <= 3) Assert.Equal(0, d);
 			else if (level <= 10) Assert.Equal(1, d);
 			else if (level <= 50) bands[level <= 20 ? 20 : 50].Add(d);
-			else Assert.Equal(5, d);
+			else { Assert.Equal(5, d); Assert.True(OpenShot(), "no open shot at level " + level); }
 			if (level <= 10) continue;
 			Transform goalie = Find("Goalie").transform;
 			float x = goalie.position.x;

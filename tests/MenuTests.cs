@@ -63,6 +63,10 @@ public class MenuTests : TestGame {
 		SaveAll("DefendersHit=7 AverageAttempts=2.5 CoinMode=False TotalTimePlayed=3725 PercentClean=12.50 LongestGame=soon");
 		string[] names = { "DefendersHit", "AverageAttempts", "CoinMode", "TotalTimePlayed", "PercentClean", "LongestGame", "NoSuchStat" };
 		Assert.Equal(new[] { "7", "2.5", "False", "01:02:05", "12.5", "-", "" }, names.Select(StatTracker.loadValue));
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetString("kickedCount", "3");
+		Restart();
+		Assert.Equal(new[] { "true", "0", "0" }, new[] { Saved("PrefsHaveValues"), Saved("PercentDeflected"), Saved("TotalMissed") });
 	}
 
 	// MenuCount: the rate button on the fifth visit (gone on the sixth), the replay button on the third, then on every eighth
@@ -127,6 +131,7 @@ public class MenuTests : TestGame {
 		Swipe(1);
 		Assert.Equal("TINY GOALIE/TEAM RED", TeamSelect.selectedStriker.teamName + "/" + TeamSelect.selectedDefender.teamName);
 		int at = 3;
+		var picked = new System.Collections.Generic.HashSet<int>();
 		for (int k = 0; k < 6; k++) {
 			string last = TeamSelect.selectedDefender.teamName;
 			int to = Array.FindIndex(TeamSelect.staticStrikers, t => t.teamName == last);
@@ -134,9 +139,11 @@ public class MenuTests : TestGame {
 			at = to;
 			Assert.Equal(last, TeamSelect.selectedStriker.teamName);
 			int defender = Array.IndexOf(TeamSelect.staticDefenders, TeamSelect.selectedDefender);
-			Assert.True(defender != to && defender >= 1 && defender <= 3, "defender " + defender);
+			Assert.True(defender != to && defender >= 0 && defender <= 3, "defender " + defender);
 			Assert.Equal(TeamSelect.selectedDefender.teamName, Saved("SAVED_DEFENDER"));
+			picked.Add(defender);
 		}
+		Assert.Contains(0, picked);
 	}
 
 	// a locked team's purchase panel: too few coins send the shop to its Coins tab, enough coins buy and select the team
@@ -157,6 +164,8 @@ public class MenuTests : TestGame {
 		Run("tap PurchaseButton", "wait 0.1");
 		Assert.Equal(new[] { "50", "50", "ARGENTINA", "1111010" }, new[] { Saved("CurrentCoins"), TextOf("Canvas/CoinHolder/L_Coins"), Saved("SAVED_STRIKER"), Saved("TeamsUnlocked").Substring(0, 7) });
 		Assert.False(Shown(Panel));
+		Assert.False(Only<TeamSelect>().strikerObjects[5].transform.Find("S_Locked").gameObject.activeSelf);
+		Restart();
 		Assert.False(Only<TeamSelect>().strikerObjects[5].transform.Find("S_Locked").gameObject.activeSelf);
 	}
 

@@ -230,6 +230,15 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 		Assert.Equal("Upsell 1", UpsellIcon().name);
 		WaitTo(41);
 		Assert.Equal("MORE GAMES", UpsellText());
+		Environment.SetEnvironmentVariable("http_proxy", server.proxy);
+		foreach (string reply in new[] { null, "{\"fr\": []}" }) {
+			File.Delete(Web("upsell.json"));
+			if (reply != null) File.WriteAllText(Web("upsell.json"), reply);
+			Restart();
+			Downloaded();
+			WaitTo(16);
+			Assert.Equal("RATE US", UpsellText());
+		}
 		Online();
 		Downloaded();
 		DateTime stamp = File.GetLastWriteTimeUtc(Web("upsell.json"));
