@@ -1,4 +1,4 @@
-// Gameplay (issue 6, jobs 1 to 10): shooting, goals, misses, combo, timer and time-up, play on, game over, pause, tutorial, dev build.
+// Gameplay: shooting, goals, misses, combo, timer and time-up, play on, game over, pause, tutorial, dev build.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -40,7 +40,7 @@ public class GameplayTests : TestGame {
 	}
 	static void Miss() { Vector2 s = Find("Striker").transform.position; Shoot(s.x + 4, s.y + 1); Wait(1.5f); }
 
-	[Fact] // job 1
+	[Fact]
 	public void UpwardDragKicksTheBallAlongTheDrawnCurveAndCountsTheKick() {
 		Match();
 		Run("drag 0,-1 0,-2 0,-3", "wait 0.2");
@@ -53,7 +53,7 @@ public class GameplayTests : TestGame {
 		Assert.Equal("1", Saved("KickedCount"));
 	}
 
-	[Fact] // job 2
+	[Fact]
 	public void GoalShowsPopUpCountsAndSetsUpTheNextLevel() {
 		Match();
 		Run("drag 0,-3 0,-1 0,1", "wait 0.5");
@@ -68,7 +68,7 @@ public class GameplayTests : TestGame {
 		Assert.True(Left > 4.5f);
 	}
 
-	[Fact] // job 3
+	[Fact]
 	public void MissesCatchesAndRetakesResetTheKick() {
 		Match();
 		Goals(1);
@@ -92,7 +92,7 @@ public class GameplayTests : TestGame {
 		Assert.Equal(12, Gm.Level);
 	}
 
-	[Fact] // job 4
+	[Fact]
 	public void FiveGoalsInARowStartSuperCoinModeAndAMissEndsIt() {
 		Match();
 		Goals(4);
@@ -109,7 +109,7 @@ public class GameplayTests : TestGame {
 		Assert.All(Gm.comboPips, p => Assert.True(!p.enabled && p.color == Red));
 	}
 
-	[Fact] // job 5
+	[Fact]
 	public void TimeUpSlowsALastKickThenCountsDownToGameOver() {
 		Match();
 		RectTransform bar = Find("TimerSlider").GetComponent<Image>().rectTransform;
@@ -137,7 +137,7 @@ public class GameplayTests : TestGame {
 		Assert.True(Shown(Over));
 	}
 
-	[Fact] // job 6
+	[Fact]
 	public void PlayOnThroughTheOfflineAdOrPaymentGoesOnAtTheSameLevel() {
 		Match();
 		Goals(1);
@@ -161,7 +161,7 @@ public class GameplayTests : TestGame {
 		Assert.Equal("false", Saved("ALLOW_ADS"));
 	}
 
-	[Fact] // job 7
+	[Fact]
 	public void GameOverShowsMedalTextSavesBestAndStatsThenRetryOrHome() {
 		PersistedData.SetData("TotalTimePlayed", "90000");
 		Match();
@@ -196,7 +196,7 @@ public class GameplayTests : TestGame {
 		Assert.True(Shown("Canvas/Main Menu"));
 	}
 
-	[Fact] // job 8
+	[Fact]
 	public void PauseStopsTimeUntilResumeAndHomeLeavesTheMatch() {
 		Match();
 		Run("tap PauseButton");
@@ -218,7 +218,7 @@ public class GameplayTests : TestGame {
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	[Fact] // job 9
+	[Fact]
 	public void FirstPlayTeachesThreeStepsAndLaterPlaysGoStraightToTheIntro() {
 		const string step = "Tutorial HUD/StepByStep/Text";
 		Run("tap Play", "wait 1.5");
@@ -245,7 +245,7 @@ public class GameplayTests : TestGame {
 		Assert.True(Shown("Game Scene"));
 	}
 
-	[Fact] // job 10
+	[Fact]
 	public void DevScoreButtonScoresAndSpaceResetsTheLevel() {
 		Match();
 		Goals(1);

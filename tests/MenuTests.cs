@@ -1,4 +1,4 @@
-// Menu, stats, team select, shop, free coins, settings, share and rate, achievements (issue 7, jobs 1 to 8).
+// Menu, stats, team select, shop, free coins, settings, share and rate, achievements.
 using System;
 using System.Globalization;
 using System.Linq;

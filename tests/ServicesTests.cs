@@ -1,4 +1,4 @@
-// Issue 7, jobs 9-16: replays, the upsell pop-up, full-screen and interstitial ads, help, the coin burst, the FPS display
+// Replays, the upsell pop-up, full-screen and interstitial ads, help, the coin burst, the FPS display
 // and the menu's own motion, played through the host; the content server runs as a child process on a loopback port.
 using System;
 using System.Collections;
@@ -85,7 +85,6 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 	static string ClickOfflineAd() { Run("tap MoreButton", "tap ShopButton", "tap CoinsTab", "tap FreeCoins"); return Printed("tap Advert"); }
 	static int ActiveCoins() { return UnityEngine.Object.FindObjectsOfType<ScatteringCoins>().Length; }
 
-	// Job 9
 	[Fact]
 	public void RecordedMatchIsPausedStoppedWithTheScoreAndPlayedBack() {
 		Restart();
@@ -103,7 +102,6 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 		Assert.Contains("Everyplay: showing the replay hub", Printed("tap GameOverHome", "tap WatchReplays"));
 	}
 
-	// Job 10
 	[Fact]
 	public void UpsellShowsDownloadedPromotionsInTurnAndOpensTheClickedOne() {
 		Online();
@@ -123,7 +121,6 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 		Assert.Contains("\"icon\": \"icon3\"", File.ReadAllText(Data("upsell.json")));
 	}
 
-	// Job 11
 	[Fact]
 	public void OfflineAdShowsTheDownloadedAdvertTenSecondsThenContinueGrantsTheCoins() {
 		Online();
@@ -141,7 +138,6 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 		Assert.Null(Find("OfflineAd Canvas"));
 	}
 
-	// Job 12
 	[Fact]
 	public void GoingHomeAfterAMatchShowsAnInterstitialOrTheOfflineAdInItsPlace() {
 		Environment.SetEnvironmentVariable("http_proxy", server.proxy);
@@ -156,7 +152,6 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 		Assert.Equal(coins, Saved("CurrentCoins"));
 	}
 
-	// Job 13
 	[Fact]
 	public void OptionsOpenTheFaqAndTheContactForm() {
 		string shown = Printed("tap MoreButton", "tap OptionsButton", "tap HelpButton", "tap ContactButton");
@@ -164,7 +159,6 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 		Assert.Contains("[support] contact form shown", shown);
 	}
 
-	// Job 14
 	[Fact]
 	public void RewardCoinsFlyToTheCoinBarWhichCountsUpAndShowsTheDoubler() {
 		IronSource.testAdAvailable = true;
@@ -182,14 +176,12 @@ public class ServicesTests : TestGame, IClassFixture<ContentServerProcess> {
 		Assert.NotNull(Find("Canvas/CoinHolder/Doubler"));
 	}
 
-	// Job 15
 	[Fact]
 	public void FpsDisplayShowsFrameTimeAndRate() {
 		Run("wait 3");
 		Assert.Equal(new[] { "16.7 ms (60 fps)" }, GUI.labels);
 	}
 
-	// Job 16
 	[Fact]
 	public void MenuFadesPulsesSlidesScrollsAndHidesOtherPlatformItems() {
 		CanvasGroup logo = Find("Canvas/Main Menu/Logo").GetComponent<CanvasGroup>();
