@@ -24,21 +24,20 @@ public class GameOverScreen : MonoBehaviour
     /// </summary>
     bool doublerOn;
     /// <summary>
-    /// pfb, pfs, pfg and pfp hold the score thresholds 50, 100, 150 and 200 that OnEnable sets and
-    /// the medal choice uses.
+    /// The score thresholds of the four medals (50, 100, 150 and 200), which OnEnable sets and the
+    /// medal choice uses.
     /// </summary>
-    int pfb;
-    int pfs;
-    int pfg;
-    int pfp;
+    int pointsForBronze;
+    int pointsForSilver;
+    int pointsForGold;
+    int pointsForPlatinum;
     /// <summary>
-    /// tb, ts, tg and tp hold the medal counts loaded at the start of OnEnable, before this game's
-    /// medal is added.
+    /// The medal counts loaded at the start of OnEnable, before this game's medal is added.
     /// </summary>
-    int tb;
-    int ts;
-    int tg;
-    int tp;
+    int bronzeMedals;
+    int silverMedals;
+    int goldMedals;
+    int platinumMedals;
     [Header("Sounds")]
     public AudioClip medalGet;
     public AudioClip highscoreSound;
@@ -98,26 +97,26 @@ public class GameOverScreen : MonoBehaviour
         }
         currentCoins = int.Parse(PersistedData.GetData("CurrentCoins"));
         matchCoins = int.Parse(PersistedData.GetData("MatchCoins"));
-        pfb = 50;
-        pfs = 100;
-        pfg = 150;
-        pfp = 200;
+        pointsForBronze = StatTracker.POINTS_FOR_BRONZE;
+        pointsForSilver = StatTracker.POINTS_FOR_SILVER;
+        pointsForGold = StatTracker.POINTS_FOR_GOLD;
+        pointsForPlatinum = StatTracker.POINTS_FOR_PLATINUM;
 
         // load medals
-        tb = int.Parse(StatTracker.loadValue("BronzeMedals"));
-        ts = int.Parse(StatTracker.loadValue("SilverMedals"));
-        tg = int.Parse(StatTracker.loadValue("GoldMedals"));
-        tp = int.Parse(StatTracker.loadValue("PlatinumMedals"));
+        bronzeMedals = int.Parse(StatTracker.loadValue("BronzeMedals"));
+        silverMedals = int.Parse(StatTracker.loadValue("SilverMedals"));
+        goldMedals = int.Parse(StatTracker.loadValue("GoldMedals"));
+        platinumMedals = int.Parse(StatTracker.loadValue("PlatinumMedals"));
 
         // Credits this match's coins right away, before the doubler button and medal logic run.
         PlayerCoinIncrement();
-        int tmc = 0;
+        int totalMatchCoins = 0;
         if (PersistedData.GetData("TotalMatchCoins") != string.Empty)
         {
-            tmc = int.Parse(StatTracker.loadValue("TotalMatchCoins"));
+            totalMatchCoins = int.Parse(StatTracker.loadValue("TotalMatchCoins"));
         }
-        tmc += matchCoins;
-        StatTracker.saveValue("TotalMatchCoins", tmc.ToString());
+        totalMatchCoins += matchCoins;
+        StatTracker.saveValue("TotalMatchCoins", totalMatchCoins.ToString());
 
         // With no match coins there is nothing to double, so the reward button is hidden.
         if (matchCoins == 0)
@@ -157,49 +156,49 @@ public class GameOverScreen : MonoBehaviour
 
         // Tiers are checked from the top down, so a score gets only its highest medal; for
         // example, 120 passes 100 but not 150, earns silver and shows 30 goals away from gold.
-        if (currentScore >= pfp)
+        if (currentScore >= pointsForPlatinum)
         {
             pointsFromNextTxt.text = string.Empty;
             medal.sprite = platinum;
 			medal.GetComponent<Shadow> ().enabled = true;
 			newMedal ();
-            StatTracker.saveValue("PlatinumMedals", (tp + 1).ToString());
+            StatTracker.saveValue("PlatinumMedals", (platinumMedals + 1).ToString());
             GameCenterManager.updateAchievement("Platinum Medalist", 100.0);
         }
-        else if (currentScore >= pfg)
+        else if (currentScore >= pointsForGold)
         {
-            pointsFromNextTxt.text = (pfp - currentScore).ToString() + appendString + "PLATINUM";
+            pointsFromNextTxt.text = (pointsForPlatinum - currentScore).ToString() + appendString + "PLATINUM";
             medal.sprite = gold;
 			medal.GetComponent<Shadow> ().enabled = true;
 			newMedal ();
-            StatTracker.saveValue("GoldMedals", (tg + 1).ToString());
+            StatTracker.saveValue("GoldMedals", (goldMedals + 1).ToString());
             GameCenterManager.updateAchievement("Gold Medalist", 100.0);
 
         }
-        else if (currentScore >= pfs)
+        else if (currentScore >= pointsForSilver)
         {
-            pointsFromNextTxt.text = (pfg - currentScore).ToString() + appendString + "GOLD";
+            pointsFromNextTxt.text = (pointsForGold - currentScore).ToString() + appendString + "GOLD";
             medal.sprite = silver;
 			medal.GetComponent<Shadow> ().enabled = true;
 			newMedal ();
-            StatTracker.saveValue("SilverMedals", (ts + 1).ToString());
+            StatTracker.saveValue("SilverMedals", (silverMedals + 1).ToString());
             GameCenterManager.updateAchievement("Silver Medalist", 100.0);
 
         }
-        else if (currentScore >= pfb)
+        else if (currentScore >= pointsForBronze)
         {
-            pointsFromNextTxt.text = (pfs - currentScore).ToString() + appendString + "SILVER";
+            pointsFromNextTxt.text = (pointsForSilver - currentScore).ToString() + appendString + "SILVER";
             medal.sprite = bronze;
 			medal.GetComponent<Shadow> ().enabled = true;
 			newMedal();
-            StatTracker.saveValue("BronzeMedals", (tb + 1).ToString());
+            StatTracker.saveValue("BronzeMedals", (bronzeMedals + 1).ToString());
             GameCenterManager.updateAchievement("Bronze Medalist", 100.0);
         }
         else
         {
             // Below 50, the bronze sprite stays as a dim silhouette with its animation and flare
             // switched off.
-            pointsFromNextTxt.text = (pfb - currentScore).ToString() + appendString +"BRONZE";
+            pointsFromNextTxt.text = (pointsForBronze - currentScore).ToString() + appendString +"BRONZE";
             medal.sprite = bronze;
 			medal.GetComponent<Shadow> ().enabled = false;
             noMedalLabel.SetActive(true);
@@ -209,7 +208,7 @@ public class GameOverScreen : MonoBehaviour
         }
         // Uses the counts read before this game's medal was saved, so every tier must already have
         // been earned in an earlier game.
-        if (tb >0 && ts>0 && tg>0 && tp>0)
+        if (bronzeMedals >0 && silverMedals>0 && goldMedals>0 && platinumMedals>0)
         {
 			GameCenterManager.updateAchievement("The Collector", 100.0);
         }
@@ -219,10 +218,8 @@ public class GameOverScreen : MonoBehaviour
         // Match length in real seconds since GameManager.startTime; it replaces the longest game
         // when longer and is always added to the total time played.
         float timePlayed = endTime - GameManager.startTime;
-        TimeSpan longestGameSpan = TimeSpan.FromSeconds(float.Parse(PersistedData.GetData("LongestGame")));
-        float longestGame = (float) longestGameSpan.TotalSeconds;
-        TimeSpan totalTimePlayedSpan = TimeSpan.FromSeconds(float.Parse(PersistedData.GetData("TotalTimePlayed")));
-        float totalTimePlayed = (float)totalTimePlayedSpan.TotalSeconds;
+        float longestGame = float.Parse(PersistedData.GetData("LongestGame"));
+        float totalTimePlayed = float.Parse(PersistedData.GetData("TotalTimePlayed"));
 
         if (timePlayed > longestGame) {
             StatTracker.saveValue("LongestGame", timePlayed.ToString());
@@ -261,38 +258,38 @@ public class GameOverScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Credits mycs, the match coins doubled when doublerOn, to both balances, rereading
+    /// Credits the match coins, doubled when doublerOn, to both balances, rereading
     /// CurrentCoins so a second call adds to the saved balance. Example without the doubler:
     /// OnEnable credits 10 match coins and shows 10. A later call with CameFromButton credits
     /// another 10, shows 20 and plays the coin burst from the old balance to the new one.
     /// </summary>
     public void PlayerCoinIncrement(bool CameFromButton = false)
     {
-        int mycs = matchCoins;
+        int creditedCoins = matchCoins;
         currentCoins = int.Parse(PersistedData.GetData("CurrentCoins"));
-        int scs = currentCoins;
+        int newBalance = currentCoins;
         if (doublerOn)
         {
-            mycs = matchCoins * 2;
+            creditedCoins = matchCoins * 2;
         }
         // Zero match coins leaves the balances unchanged, but they are still saved.
         if (matchCoins > 0)
         {
-            totalCoins += mycs;
-            scs += mycs;
+            totalCoins += creditedCoins;
+            newBalance += creditedCoins;
         }
         StatTracker.saveValue("TotalCoins", totalCoins.ToString());
-        StatTracker.saveValue("CurrentCoins", scs.ToString());
+        StatTracker.saveValue("CurrentCoins", newBalance.ToString());
         if (CameFromButton)
         {
             doubledCoinsSucceed.SetActive(true);
-            mycs += mycs;
-            matchCoinTxt.text = mycs.ToString();
-            coinExplosion.ExplodeBegin(currentCoins, scs);
+            creditedCoins += creditedCoins;
+            matchCoinTxt.text = creditedCoins.ToString();
+            coinExplosion.ExplodeBegin(currentCoins, newBalance);
         }
         else
         {
-            matchCoinTxt.text = mycs.ToString();
+            matchCoinTxt.text = creditedCoins.ToString();
             menuScreen.UpdateText();
         }
     }
