@@ -187,7 +187,7 @@ public class GameManager : MonoBehaviour {
 
 		// keep trying to put striker in a place that has an open shot
 		if (this.level > 50) {
-			bool moreLogical = false;
+			bool openShot = false;
 
 			int layer = 1 << LayerMask.NameToLayer("Characters"); //only do raycast between Characters
 			Vector2 pos = new Vector2(this.striker.transform.position.x, this.striker.transform.position.y);
@@ -199,7 +199,7 @@ public class GameManager : MonoBehaviour {
 			int countTries = 0;
 			int maxTries = 80;
 			do {
-				moreLogical = false;
+				openShot = false;
 
 				// reset defender grid if we've tried a bunch of times and no luck
 				if (countTries > maxTries) {
@@ -224,7 +224,7 @@ public class GameManager : MonoBehaviour {
 					}
 					else {
 						if (!shadowed) {
-							moreLogical = true;
+							openShot = true;
 						}
 						shadowed = false;
 					}
@@ -232,7 +232,7 @@ public class GameManager : MonoBehaviour {
 
 				countTries++;
 			}
-			while (!moreLogical);
+			while (!openShot);
 		}
 
 		//track consecutive clean goals for achievement
@@ -325,8 +325,7 @@ public class GameManager : MonoBehaviour {
 
 	void Update(){
 		Color flash = screenFlash.color;
-		var abs_val = Mathf.Abs(flash.a);
-		if (abs_val > 0.001f) {
+		if (Mathf.Abs(flash.a) > 0.001f) {
 			flash.a = Mathf.Lerp (flash.a, 0, 5f * Time.deltaTime);
 			screenFlash.color = flash;
 		}
@@ -401,12 +400,12 @@ public class GameManager : MonoBehaviour {
 		this.ResetLevel();
 
 		//track total games played for achievements
-		int intgamesPlayed = 0;
-		int.TryParse(StatTracker.loadValue("GamesPlayed"), out intgamesPlayed);
-		intgamesPlayed++;
-		StatTracker.saveValue("GamesPlayed", intgamesPlayed.ToString());
-		GameCenterManager.updateAchievement("Dedicated Striker", intgamesPlayed);
-		if(intgamesPlayed == 100)
+		int gamesPlayed = 0;
+		int.TryParse(StatTracker.loadValue("GamesPlayed"), out gamesPlayed);
+		gamesPlayed++;
+		StatTracker.saveValue("GamesPlayed", gamesPlayed.ToString());
+		GameCenterManager.updateAchievement("Dedicated Striker", gamesPlayed);
+		if(gamesPlayed == 100)
 		{
 			GameCenterManager.updateAchievement("Dedicated Striker", 100);
 		}

@@ -51,16 +51,16 @@ public class Goal : MonoBehaviour {
 	private void HitGoal()
 	{
 		CancelInvoke ("HitGoal");
-		var colieder = transform.position;
+		var popUpPosition = transform.position;
 
 		if (coll != null) 
 		{
-			colieder.x = coll.transform.position.x;
-			box.SetPositionAndPlay (colieder, string.Empty);
+			popUpPosition.x = coll.transform.position.x;
+			box.SetPositionAndPlay (popUpPosition, string.Empty);
 
-			var goalParticlPos = goalParticle.transform.position;
-			goalParticlPos.x = coll.transform.position.x;
-			goalParticle.transform.position = goalParticlPos;
+			var goalParticlePos = goalParticle.transform.position;
+			goalParticlePos.x = coll.transform.position.x;
+			goalParticle.transform.position = goalParticlePos;
 		}
 
 		if (goalParticleSystem.isPlaying) {
@@ -119,18 +119,18 @@ public class Goal : MonoBehaviour {
 		if(Defender.hit ==false)
 		{
 			//track clean goal %
-			int sInt = 0;
-			int.TryParse(StatTracker.loadValue("PercentClean"), out sInt);
-			sInt++;
-			StatTracker.saveValue("PercentClean", sInt.ToString());
+			int cleanGoals = 0;
+			int.TryParse(StatTracker.loadValue("PercentClean"), out cleanGoals);
+			cleanGoals++;
+			StatTracker.saveValue("PercentClean", cleanGoals.ToString());
 		}
 		else
 		{
 			//track dirty goal %
-			int sInt = 0;
-			int.TryParse(StatTracker.loadValue("PercentDeflected"), out sInt);
-			sInt++;
-			StatTracker.saveValue("PercentDeflected", sInt.ToString());
+			int deflectedGoals = 0;
+			int.TryParse(StatTracker.loadValue("PercentDeflected"), out deflectedGoals);
+			deflectedGoals++;
+			StatTracker.saveValue("PercentDeflected", deflectedGoals.ToString());
 
 			//track deflctions achievement
 			GameCenterManager.updateAchievement("Assist", 100);

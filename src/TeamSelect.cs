@@ -69,7 +69,7 @@ public class TeamSelect : MonoBehaviour {
     private Texture2D mColorSwapTex;
     private Color[] mSpriteColors;
 
-    private Image mSpriteRenderer;
+    private Image mSpriteImage;
 
     void Awake()
     {
@@ -292,9 +292,9 @@ public class TeamSelect : MonoBehaviour {
             tex.SetPixel(i, 0, new Color(0, 0, 0, 0));
         tex.Apply();
 
-        Material mat = Instantiate(mSpriteRenderer.material);
+        Material mat = Instantiate(mSpriteImage.material);
         mat.SetTexture("_SwapTex", tex);
-        mSpriteRenderer.material = mat;
+        mSpriteImage.material = mat;
         mSpriteColors = new Color[tex.width];
         mColorSwapTex = tex;
     }
@@ -306,7 +306,7 @@ public class TeamSelect : MonoBehaviour {
 
     void createPlayer(GameObject[] objects, int i, float x, Transform content, bool isStriker, bool isSelected, bool unlocked)
     {
-            objects[i] = Instantiate(prefab) as GameObject;
+            objects[i] = Instantiate(prefab);
             objects[i].transform.SetParent(content);
 
             objects[i].transform.localPosition = Vector3.zero + Vector3.right * x;
@@ -368,7 +368,7 @@ public class TeamSelect : MonoBehaviour {
             bottomBarTrans = objects[i].transform.FindChild("Bottom_Bar");
             costTrans = objects[i].transform.FindChild("Cost");
 
-            mSpriteRenderer = spriteTrans.GetComponent<Image>();
+            mSpriteImage = spriteTrans.GetComponent<Image>();
 
             lockedTrans.gameObject.SetActive(objects[i].GetComponent<TeamButton>().isLocked);
             bottomBarTrans.gameObject.SetActive(objects[i].GetComponent<TeamButton>().isLocked);
@@ -429,7 +429,7 @@ public class TeamSelect : MonoBehaviour {
         playerCost = costTrans.transform.FindChild("L_PlayerCoinCost").GetComponent<Text>();
         playerCost.text = activeTeamList[index].teamCost;
 
-        mSpriteRenderer = spriteTrans.GetComponent<Image>();
+        mSpriteImage = spriteTrans.GetComponent<Image>();
 
         InitColorSwapTex();
 

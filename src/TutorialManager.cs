@@ -116,7 +116,7 @@ public class TutorialManager : MonoBehaviour {
         {
             step = 5;
             Invoke("PrepareToStartTwo", 1f);
-            strikerTeam.text = TeamSelect.selectedStriker.teamName; ;
+            strikerTeam.text = TeamSelect.selectedStriker.teamName;
             defenderTeam.text = TeamSelect.selectedDefender.teamName;
             vsTeamPanel.SetActive(true);
             goalie.Play();
@@ -254,12 +254,12 @@ public class TutorialManager : MonoBehaviour {
                 if ((ballRb2d.position - forceAppliedAt).sqrMagnitude > minCurveDistance)
                 {
 
-                    Vector2 value = ballForces.Last();
+                    Vector2 blendedForce = ballForces.Last();
 
                     trailRenderer.time = 0.3f;
 
                     ballRb2d.AddForce(-lastForce * (speed * 4.5f));
-                    ballRb2d.AddForce(value * (speed * 4.5f));
+                    ballRb2d.AddForce(blendedForce * (speed * 4.5f));
 
                     ballRb2d.velocity = Vector3.ClampMagnitude(ballRb2d.velocity, speed);
                 }
@@ -285,15 +285,15 @@ public class TutorialManager : MonoBehaviour {
 
         ballObj.SetActive(true);
 
-        Vector2 pos1 = dragPath.First();
-        Vector2 lastPos = pos1;
+        Vector2 start = dragPath.First();
+        Vector2 lastPos = start;
 
         for (int i = 1; i < dragPath.Count; i++)
         {
 
-            Vector2 pos2 = dragPath[i];
+            Vector2 point = dragPath[i];
 
-            Vector2 force = pos2 - lastPos;
+            Vector2 force = point - lastPos;
 
             ballForces.Add(force.normalized);
 
@@ -302,8 +302,8 @@ public class TutorialManager : MonoBehaviour {
         forceAppliedAt = ballRb2d.position;
         ballRb2d.AddForce(ballForces.First() * speed, ForceMode2D.Impulse);
 
-        Vector3 pos3 = new Vector3(ballForces.First().x, ballForces.First().y, 0);
-        ballObj.transform.position = pos + pos3 / 3;
+        Vector3 separate = new Vector3(ballForces.First().x, ballForces.First().y, 0);
+        ballObj.transform.position = pos + separate / 3;
 
         lastForce = ballForces.First();
 
