@@ -252,7 +252,6 @@ public class AdManager : MonoBehaviour
             var N = JSONObject.Parse(dataAsJson);
 
             ads = new fullScreenAds();
-            ads = new fullScreenAds();
 
             ads.iosUrl = N.GetString("iosUrl");
             ads.androidUrl = N.GetString("androidUrl");

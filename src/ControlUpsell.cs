@@ -130,9 +130,7 @@ public class ControlUpsell : MonoBehaviour {
             PersistedData.SetData("Last-Modified", lastMod);
 
             JSONObject jObj = JSONObject.Parse(www.text);
-            JSONArray jAds = new JSONArray();
-
-            jAds = jObj.GetArray(LocalizationManager.CurrentLanguage.ToLower());
+            JSONArray jAds = jObj.GetArray(LocalizationManager.CurrentLanguage.ToLower());
             if (jAds == null)
             {
                 loadLocalText("upsell");
@@ -180,9 +178,7 @@ public class ControlUpsell : MonoBehaviour {
             string content = File.ReadAllText(Application.persistentDataPath + "/upsell.json");
 
             JSONObject jObj = JSONObject.Parse(content);
-            JSONArray jAds = new JSONArray();
-
-            jAds = jObj.GetArray(LocalizationManager.CurrentLanguage.ToLower());
+            JSONArray jAds = jObj.GetArray(LocalizationManager.CurrentLanguage.ToLower());
 
             ads = new webAd[jAds.Length];
 

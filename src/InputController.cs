@@ -94,7 +94,7 @@ public class InputController : MonoBehaviour {
 		if (!this.kicked && this.timer.remainingTime > 0) {
 
 			//get world mouse pos
-			Vector2 mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			//mouse button down (begin drag)
 			if (Input.GetMouseButtonDown(0)) {
 				this.dragging = true;
@@ -153,7 +153,7 @@ public class InputController : MonoBehaviour {
 			//if the mouse is down and there is still time to play on...
 			if (Input.GetMouseButtonDown(0) && this.timer.remainingTime > 0) {
 				//track a segmentdd line
-				Vector2 mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				//and reset the level
 				this.Deactivate();
 				this.Reset();

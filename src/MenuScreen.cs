@@ -130,7 +130,7 @@ public class MenuScreen : MonoBehaviour
 				// Games played is clamped to at least 1, so with no games the raw total is shown;
 				// 750 seconds over 5 games is 150 seconds, shown as 02:30.
 				averageTime += totalTimePlayedCount / Mathf.Clamp (gamesPlayedCount, 1f, Mathf.Infinity);
-				System.TimeSpan averageTimeSpan = System.TimeSpan.FromSeconds ((double)averageTime);
+				System.TimeSpan averageTimeSpan = System.TimeSpan.FromSeconds (averageTime);
 				formattedText = string.Format ("{0:D2}:{1:D2}", averageTimeSpan.Minutes, averageTimeSpan.Seconds);
     
 			} else if (StatTracker.StaticStats [i].name.Equals ("AverageMatchCoins")) {
@@ -164,13 +164,13 @@ public class MenuScreen : MonoBehaviour
 		versionNumber.text = "V"+Application.version;
 		// A missing CurrentCoins value is shown and saved as 0, so later parsing finds a number.
 		if (StatTracker.loadValue ("CurrentCoins") != string.Empty) {
-			coinsAmount.text = StatTracker.loadValue ("CurrentCoins").ToString ();
+			coinsAmount.text = StatTracker.loadValue ("CurrentCoins");
 		} else {
 			coinsAmount.text = "0";
 			StatTracker.saveValue ("CurrentCoins", "0");
 		}
 		optionsMenuVersionNumber.text = "TINY STRIKER V" + Application.version + " 37"; 
-		HomeScreenHighScore.text = StatTracker.loadValue ("HighScore").ToString ();
+		HomeScreenHighScore.text = StatTracker.loadValue ("HighScore");
 		UpdateMedals ();
 	}
 

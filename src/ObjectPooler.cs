@@ -17,7 +17,7 @@ public class ObjectPooler : MonoBehaviour {
 	void Start () {
 		while(pooledObjects.Count < poolSize)
 		{
-			GameObject obj = Instantiate(pooledObject) as GameObject;
+			GameObject obj = Instantiate(pooledObject);
 			obj.SetActive(false);
 			pooledObjects.Add(obj);
 		}
@@ -33,7 +33,7 @@ public class ObjectPooler : MonoBehaviour {
 			}
 		}
 
-		GameObject obj = Instantiate(pooledObject) as GameObject;
+		GameObject obj = Instantiate(pooledObject);
 		pooledObjects.Add (obj);
 		return obj;
 	}

@@ -174,7 +174,7 @@ public class StatTracker : MonoBehaviour
                 currentKeys.TryGetValue(item.Key, out outVal);
                 if (outVal != null)
                 {
-                    PersistedData.SetData(item.Value, outVal.ToString());
+                    PersistedData.SetData(item.Value, outVal);
                 }
 
                 currentKeys.TryGetValue("cleanGoalCount", out outVal);
